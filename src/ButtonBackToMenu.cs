@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ButtonBackToMenu : MonoBehaviour {
+
+	public GUIController ControllerInterface;
+		
+	void OnClick()
+	{
+		ControllerInterface.ActivateMenuGeneral();
+	}
+
+	void Update()
+	{
+		if(Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+		{
+			ControllerInterface.ActivateMenuGeneral();
+		}
+
+
+	}
+}

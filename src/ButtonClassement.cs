@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonClassement : MonoBehaviour {
+
+	public GUIController GUIScript;
+
+	void OnClick()
+	{
+		GUIScript.ActivateAccesClassement();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonControles : MonoBehaviour {
+
+	public GUIController ControllerInterface;
+	
+
+	void OnClick()
+	{
+	}
+}

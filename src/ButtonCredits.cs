@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonCredits : MonoBehaviour {
+
+	public GUIController ControllerInterface;
+
+	void OnClick()
+	{
+		ControllerInterface.AffichePanelCommentJouerCredit(false);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonFacebookFriends : MonoBehaviour {
+	void Start() {
+	}
+	void OnClick()
+	{
+		
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonFermerPopupErreur : MonoBehaviour {
+
+	void OnClick(){
+		// Not tied to the disable broadcasts, so it stays clickable inside the popup.
+		HUDController.instance.DesactivePopupErreurDefi();
+	}
+
+}

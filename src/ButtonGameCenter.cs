@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonGameCenter : MonoBehaviour {
+	
+	public GUIController ControllerInterface;
+	
+	
+	void OnClick()
+	{
+	}
+}

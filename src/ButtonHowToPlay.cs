@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonHowToPlay : MonoBehaviour {
+
+	public GUIController ControllerInterface;
+
+	void OnClick()
+	{
+		ControllerInterface.AffichePanelCommentJouerCredit(true);
+	}
+}

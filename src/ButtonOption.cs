@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonOption : MonoBehaviour {
+
+	void OnClick()
+	{
+		HUDController.instance.ActivatePanelOptions();
+	}
+}

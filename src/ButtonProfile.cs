@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonProfile : MonoBehaviour {
+
+	public GUIController hudScript;
+
+	void OnClick()
+	{
+		hudScript.ActivateProfileScreen();
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ButtonRetourChoixMode : MonoBehaviour {
+	
+	public GUIController ControllerInterface;
+	
+	void OnClick()
+	{
+		ControllerInterface.ActivateChoixMode();
+	}
+	
+	void Update()
+	{
+		if(Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+		{
+			ControllerInterface.ActivateChoixMode();
+		}
+	}
+}

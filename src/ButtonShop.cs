@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonShop : MonoBehaviour {
+
+	public GUIController hudScript;
+
+	void OnClick()
+	{
+		hudScript.ActivateBoutique();
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class ButtonSons : MonoBehaviour
+{
+	#region Initialisation
+
+	void OnEnable ()
+	{
+		HUDController.instance.desactiveButtons += DesactiveColliderButton;
+		HUDController.instance.ReactiveButtons += ReactiveColliderButton;
+		
+	}
+	
+	void OnDisable ()
+	{
+		HUDController.instance.desactiveButtons -= DesactiveColliderButton;
+		HUDController.instance.ReactiveButtons -= ReactiveColliderButton;
+		
+	}
+	
+	#endregion
+	
+	void DesactiveColliderButton ()
+	{
+	
+		gameObject.GetComponent<BoxCollider> ().enabled = false;
+	}
+	
+	void ReactiveColliderButton ()
+	{
+	
+		gameObject.GetComponent<BoxCollider> ().enabled = true;
+	}
+
+
+	void OnClick ()
+	{
+		FlurryController.instance.Log_Button_Press ("SCREEN_OPTIONS", "SOUNDS");
+		HUDController.instance.ActivatePanelSound ();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ButtonStart : MonoBehaviour {
+
+	public HUDController HudScript;
+
+	void OnClick()
+	{
+		HudScript.ActivateMenuScene();
+	}
+}

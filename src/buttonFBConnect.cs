@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class buttonFBConnect : MonoBehaviour {
+
+	void OnClick()
+	{
+	}
+}
