@@ -7,7 +7,7 @@ public class ButtonProfileNextPrevious : MonoBehaviour {
 
 	public RemplirPanelProfile profileScript;
 
-	void onClick()
+	void OnClick()
 	{
 		if (isSoloButton)
 		{

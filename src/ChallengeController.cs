@@ -14,14 +14,17 @@ public class ChallengeController : MonoBehaviour
 	private string urlChallengePost = string.Empty;
 	
 	public string token = "YOUR_API_TOKEN";
+	public string pingAddress = "199.59.148.82";
+	public string serverUrl = "http://quiz.server.example";
 	
 	// Use this for initialization
 	void Start ()
 	{
 		
-		urlChallengeList = "http://quiz.server.example/index.php/unity/player/challenges/list";
-		urlChallengePost = "http://quiz.server.example/index.php/unity/player/challenge";
+		urlChallengeList = serverUrl + "/index.php/unity/player/challenges/list";
+		urlChallengePost = serverUrl + "/index.php/unity/player/challenge";
 		userManScript = GameObject.FindGameObjectWithTag ("UserManager").GetComponent<UserManager> ();
+		GUIScript = GameObject.FindGameObjectWithTag ("GUIController").GetComponent<GUIController> ();
 
 		ChallengeIngame = new Challenge ();
 		
@@ -42,7 +45,7 @@ public class ChallengeController : MonoBehaviour
 	{
 		
 		float startTime = Time.timeSinceLevelLoad; 
-		Ping ping = new Ping ("199.59.148.82");
+		Ping ping = new Ping (pingAddress);
 		while (!ping.isDone) {
 			if (Time.timeSinceLevelLoad - startTime > 5) {
 				isThereChallenge = false;

@@ -33,6 +33,8 @@ public class ConnectionController : MonoBehaviour {
 	string urlLeaderboard = string.Empty;
 	string urlLeaderboardFriends = string.Empty;
 	public string token = "YOUR_API_TOKEN";
+	public string pingAddress = "203.0.113.10";
+	public string serverUrl = "https://quiz.planet-server.example";
 
 
 	private bool Connected;
@@ -75,10 +77,10 @@ public class ConnectionController : MonoBehaviour {
 			File.WriteAllText(urlPathFileUser,jsonFile.text);
 		}
 
-		urlCategorie = "https://quiz.planet-server.example/index.php/unity/categories/update";
-		urlPlayer = "https://quiz.planet-server.example/index.php/unity/player/push";
-		urlLeaderboard = "https://quiz.planet-server.example/index.php/unity/player/leaderboard";
-		urlLeaderboardFriends = "https://quiz.planet-server.example/index.php/unity/player/friends/leaderboard";
+		urlCategorie = serverUrl + "/index.php/unity/categories/update";
+		urlPlayer = serverUrl + "/index.php/unity/player/push";
+		urlLeaderboard = serverUrl + "/index.php/unity/player/leaderboard";
+		urlLeaderboardFriends = serverUrl + "/index.php/unity/player/friends/leaderboard";
 
 		// Startup chain: ping, then the category version check, then the user push, and finally
 		// StopLoading. When offline it skips straight to loading the local user.
@@ -92,7 +94,7 @@ public class ConnectionController : MonoBehaviour {
 	IEnumerator CheckConnection(){
 		float startTime = Time.timeSinceLevelLoad;
 		
-		Ping connexionTest = new Ping("203.0.113.10");
+		Ping connexionTest = new Ping(pingAddress);
 		
 		while(true){
 			if(connexionTest.isDone == true){
@@ -253,7 +255,7 @@ public class ConnectionController : MonoBehaviour {
 	public IEnumerator CheckConnexionToUpdateUserInfo(User userToRequest){
 		float startTime = Time.timeSinceLevelLoad;
 		
-		Ping connexionTest = new Ping("203.0.113.10");
+		Ping connexionTest = new Ping(pingAddress);
 		
 		while(true){
 			if(connexionTest.isDone == true){
@@ -415,7 +417,7 @@ public class ConnectionController : MonoBehaviour {
 	public IEnumerator CheckConnexionToLoadLeaderBoard(bool isClassementGeneral){
 		float startTime = Time.timeSinceLevelLoad;
 		
-		Ping connexionTest = new Ping("203.0.113.10");
+		Ping connexionTest = new Ping(pingAddress);
 		
 		while(true){
 			if(connexionTest.isDone == true){
@@ -533,7 +535,7 @@ public class ConnectionController : MonoBehaviour {
 	public IEnumerator WaitBeforeChangeUser(){
 		float startTime = Time.timeSinceLevelLoad;
 		
-		Ping connexionTest = new Ping("203.0.113.10");
+		Ping connexionTest = new Ping(pingAddress);
 		
 		while(true){
 			if(connexionTest.isDone == true){

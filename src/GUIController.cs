@@ -807,6 +807,7 @@ public class GUIController : MonoBehaviour
 
     public void DesactivateLoadingScene()
     {
+        PannelLoading.SetActive(false);
     }
 	
 	/// <summary>
