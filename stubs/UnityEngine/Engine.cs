@@ -23,6 +23,7 @@ namespace UnityEngine
 		static readonly HashSet<string> stubAssemblies = new HashSet<string> { "UnityEngine", "NGUI", "SimpleJSON", "Unibill", "Chartboost", "Facebook", "Flurry" };
 		internal static double clock, levelLoadTime;
 		static int frame, pendingLevel = -1;
+		internal static int Frame { get { return frame; } }
 		static bool building, inFrame, endOfFrame;
 
 		public static float Time { get { return (float)clock; } }

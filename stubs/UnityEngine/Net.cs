@@ -82,6 +82,7 @@ namespace UnityEngine
 	public sealed class Ping
 	{
 		readonly bool done;
+		readonly int sentFrame = EngineHost.Frame;
 
 		public Ping(string address)
 		{
@@ -96,6 +97,7 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isDone { get { return done; } }
+		// the echo's reply is seen from the next frame on, as on a real network
+		public bool isDone { get { return done && EngineHost.Frame > sentFrame; } }
 	}
 }
