@@ -1,0 +1,60 @@
+// Starts the game as the start program does, in a fresh data folder, with the server stand-in in-process
+// on a free port (or none) and the test's own Facebook account file.
+using System;
+using System.IO;
+using QuizServer;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class TestGame : IDisposable
+{
+	public const string Account = "{\"id\":\"fb-moi\",\"name\":\"Moi Test\",\"email\":\"moi@test.example\",\"picture\":\"\","
+		+ "\"friends\":[{\"id\":\"fb-ami\",\"name\":\"Ami Test\",\"picture\":\"\"}]}";
+
+	public readonly string Dir = Path.Combine(Path.GetTempPath(), "quiztest-" + Guid.NewGuid().ToString("N"));
+	public Server Server;
+	public Game Game;
+
+	public string Data => Path.Combine(Dir, "data");
+	public static string BundledBank => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Quiz.txt"));
+
+	/// server: start the server stand-in; bank: its question bank (default the bundled one); seed: its players and
+	/// challenges; prepare: runs on the data folder before the game starts.
+	public static TestGame Start(bool server = true, string bank = null, string seed = null, string account = Account,
+		Action<string> prepare = null)
+	{
+		var t = new TestGame();
+		Directory.CreateDirectory(t.Data);
+		File.WriteAllText(Path.Combine(t.Dir, "account.json"), account);
+		if (server) {
+			File.WriteAllText(Path.Combine(t.Dir, "bank.json"), bank ?? BundledBank);
+			string seedPath = null;
+			if (seed != null) File.WriteAllText(seedPath = Path.Combine(t.Dir, "seed.json"), seed);
+			t.Server = new Server(0, Path.Combine(t.Dir, "bank.json"), Path.Combine(AppContext.BaseDirectory, "files"), seedPath);
+			t.Server.Start();
+		}
+		prepare?.Invoke(t.Data);
+		t.Game = Game.Start(new GameOptions { ServerUrl = t.Server?.BaseUrl, DataDir = t.Data,
+			FacebookFile = Path.Combine(t.Dir, "account.json") });
+		return t;
+	}
+
+	public string Click(string name)
+	{
+		string r = Game.Command("click " + name);
+		Assert.StartsWith("clicked", r);
+		Game.RunFor(0.5f);
+		return r;
+	}
+
+	public bool Shows(string name) => Game.Find(name) != null;
+
+	public string DataFile(string name) => File.ReadAllText(Path.Combine(Data, name));
+
+	public void Dispose()
+	{
+		Server?.Dispose();
+		try { Directory.Delete(Dir, true); } catch (IOException) { }
+	}
+}
