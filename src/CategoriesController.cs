@@ -19,6 +19,7 @@ public class CategoriesController : MonoBehaviour
 		string playerJsonString = string.Empty;
 		playerJsonString = File.ReadAllText (Application.persistentDataPath + "/bdq.txt");
 		JSONNode dataJson = JSON.Parse (playerJsonString);
+		ListAllCat.Clear ();
 		for (int i = 0; i < dataJson["data"]["categories"].Count; i++) {
 			ListCat tempCat = new ListCat ();
 			tempCat.Id = int.Parse (dataJson["data"]["categories"] [i] ["id"].Value.ToString ());

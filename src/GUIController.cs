@@ -519,14 +519,14 @@ public class GUIController : MonoBehaviour
     /// </summary>
     public void ActivateChoixCategorieBuy()
     {
-        // Saves the user's categories before the not-owned list is read. The buy list is built
-        // from catController.ListCatNotOwned just after.
+        // Saves the user's categories before the not-owned list is read. The buy list is
+        // catController.ListCatNotOwned, rebuilt from the owned and free categories just after.
         userMan.saveUserCat();
         LabelGoldBuyCat.text = userMan.UserMan.Gold.ToString();
 
         // Works on a copy of the list, so changes made to ListCatNotOwned while the bands are
         // built do not change this loop.
-        List<ListCat> tempUserCat = new List<ListCat>(catController.ListCatNotOwned);
+        List<ListCat> tempUserCat = new List<ListCat>(catController.RemplirListCategoriesNotOwned(userMan.UserMan._ListCategorie_Owned, userMan.UserMan._ListCategorie));
         // The drag camera stays off while bands are destroyed and created, and is turned back on
         // once the screen is shown.
         ScondaryCameraChoixCategorieBuy.SetActive(false);

@@ -21,5 +21,6 @@ public class RemplirPopupBuy : MonoBehaviour {
 		titlePopup.text = title;
 		TextPopup.text = text;
 		ButtonOkPopup.GetComponent<ButtonConfirmerAchat>().remplirButtonAchatCat(cat,userMan);
+		ButtonAnnulerPopup.GetComponent<ButtonRetourAchat>().initButton(typePack.categorie);
 	}
 }
