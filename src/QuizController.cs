@@ -250,6 +250,8 @@ public class QuizController : MonoBehaviour {
             countDown = false;
 
             listAnswerQuiz.Add(new AnswerPlayer(_quest.Id, _quest.Texte, id_Answer, _quest.Answers.Find(o => o.Id == id_Answer).Texte, _quest.Answers.Find(o => o.Id == id_Answer).IsRightAnswer, Time.timeSinceLevelLoad - time));
+            listAnswerQuiz[listAnswerQuiz.Count - 1].ExistLink = _quest.LinkExist;
+            listAnswerQuiz[listAnswerQuiz.Count - 1].LinkURL = _quest.LinkText;
         }
     }
 
