@@ -57,4 +57,8 @@ public sealed class TestGame : IDisposable
 		Server?.Dispose();
 		try { Directory.Delete(Dir, true); } catch (IOException) { }
 	}
+
+	/// A new run of the game on the same data folder, server and account.
+	public void Restart() => Game = Game.Start(new GameOptions { ServerUrl = Server?.BaseUrl, DataDir = Data,
+		FacebookFile = Path.Combine(Dir, "account.json") });
 }
