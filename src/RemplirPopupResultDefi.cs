@@ -125,6 +125,7 @@ public class RemplirPopupResultDefi : MonoBehaviour {
 
 		// Only the challenger marks the challenge as viewed here.
 		if( isUserChallenger ){
+			challenge.viewChallenge();
 			GameObject.FindGameObjectWithTag("ChallengeController").GetComponent<ChallengeController>().ViewChallenge(challenge);
 		}
 
