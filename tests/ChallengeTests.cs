@@ -54,11 +54,11 @@ public class ChallengeTests
 	[Fact]
 	public void FacebookLoginTakesTheAccountAndASwitchResetsTheUser()
 	{
-		string account = TestGame.Account.Replace("\"picture\":\"\",\"friends", "\"picture\":\"http://pic/moi.png\",\"friends");
+		string account = TestGame.Account.Replace("\"picture\":\"\",\"friends", "\"picture\":\"http://127.0.0.1/moi.png\",\"friends");
 		using (var t = TestGame.Start(account: account)) {
 			t.Click("PanelMenu/ButtonFacebook");
 			var u = UserFile(t);
-			Assert.Equal(new[] { "1", "fb-moi", "Moi Test", "moi@test.example", "http://pic/moi.png" },
+			Assert.Equal(new[] { "1", "fb-moi", "Moi Test", "moi@test.example", "http://127.0.0.1/moi.png" },
 				new[] { u["id"].Value, u["fbid"].Value, u["name"].Value, u["email"].Value, u["img_profile"].Value });
 		}
 		// another account tied to this data folder: ChangeUser restarts from the bundled user; the login prompt
