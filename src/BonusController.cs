@@ -7,7 +7,7 @@ public class BonusController : MonoBehaviour
 	public QuizController quizController;
 	public GameObject[] Answer;
 	private int id;
-	private int[] wrongAnswerId = new int[2];
+	private int[] wrongAnswerId = new int[3];
 	private bool StillLoading;
 	
 	// Use this for initialization
