@@ -90,6 +90,7 @@ public class ChallengeTests
 		Assert.Equal("Ami 1", Text(t, "_friend 1/labelName"));
 		t.Click("_friend 1");
 		Assert.Equal("Ami 1", Text(t, "PopupLancerDefi/nomJoueur"));
+		Assert.Contains("Flurry CHALLENGED_FRIEND ", Game.Log); // job 14: the challenged friend's event
 		t.Click("ButtonNextCat");
 		t.Click("ButtonPreviousCat");
 		t.Click("ButtonPreviousCat");

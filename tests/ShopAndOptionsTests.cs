@@ -63,6 +63,7 @@ public class ShopAndOptionsTests
 		Assert.Equal("Confirmation", Title(t));
 		Open(t, "ButtonAcceptBuy");
 		Assert.Equal((70, 13, 13), (user.Gold, user._NbrBonus, Saved(t)["bonus_count"].AsInt));
+		Assert.Contains("Flurry BUY_BONUS value=10", Game.Log); // job 14: the purchase's event
 		Open(t, "ButtonRetour", "ButtonAchatCat", "object00", "ButtonAcceptBuy");
 		Assert.Equal((20, 4, "Sport"), (user.Gold, Saved(t)["categories"]["owned"][0]["id"].AsInt, Texts(t, "labelName")));
 		Open(t, "object00");
