@@ -370,6 +370,7 @@ public class QuizController : MonoBehaviour {
             userManScript.UserMan._ListCategorie_Owned.Find(o => o.Id == idCategorie).Score = scoreCat;
         }
         userManScript.UserMan._Score = userManScript.GetGeneralScore();
+        userManScript.SaveUserInfo();
 
         if (isChallenge)
         {

@@ -52,7 +52,7 @@ public class SoloQuizTests
 		Assert.Equal(new[] { "4620", "4620", "4620", "9" }, new[] { "LabelScore", "LabelScoreCat", "LabelScoreTotal", "LabelGold" }.Select(l => Text(t, "panelResultScreen/" + l)));
 		Assert.Equal(("Question 3 : REPONSE B", "1.00s", "img_wrong_answer"), (Text(t, "Result3/labelAnswer"), Text(t, "Result3/labelTimer"), Sprite(t, "Result3/SpriteBGAnswer")));
 		var user = SimpleJSON.JSON.Parse(t.DataFile("bdu.txt"))["data"]["user"];
-		Assert.Equal((109, 4), (t.Game.Get<UserManager>().UserMan.Gold, user["user_try"].AsInt));
+		Assert.Equal((109, 4620, 4), (user["gold"].AsInt, user["score"].AsInt, user["user_try"].AsInt));
 		var stats = SimpleJSON.JSON.Parse(t.DataFile("Stats_" + user["id"].Value + ".txt"))["stats_solo"][0];
 		Assert.Equal((2, 4620, 9), (stats["cat_id"].AsInt, stats["score"].AsInt, stats["gold"].AsInt));
 		// job 14: the button presses, the quiz's end and the ad
@@ -64,8 +64,10 @@ public class SoloQuizTests
 		t.Click("ButtonRejouer");
 		Assert.True(t.Game.RunUntil(() => Clickable(t, "AnswerA"), 10));
 		Assert.StartsWith("Question 1", Text(t, "labelQuest"));
-		user = SimpleJSON.JSON.Parse(t.DataFile("bdu.txt"))["data"]["user"];
-		Assert.Equal((109, 3), (user["gold"].AsInt, user["user_try"].AsInt)); // the gold is saved with the next try
+		t.Restart(); // the gold and score won stay
+		t.Click("ButtonJouer");
+		t.Click("ButtonLancerSoloMode");
+		Assert.Equal(new[] { "109", "4620", "3" }, new[] { "LabelGold", "LabelScore", "LabelTry" }.Select(l => Text(t, "panelListtCatTop/" + l)));
 	}
 
 	[Fact]
