@@ -62,7 +62,7 @@ static partial class Scenes
 		hud.panelListtCat = cats;
 		var fillCats = cats[1].AddComponent<RemplirPanelCat>();
 		Counters(cats[0], out fillCats.LabelGoldCat, out fillCats.LabelBonusCat, out fillCats.LabelScoreCat, out fillCats.LabelTryCat);
-		fillCats.scrollViewPanel = List("scrollViewPanel", cats[1]).gameObject;
+		fillCats.scrollViewPanel = List("scrollViewPanel", cats[1], true).gameObject;
 		fillCats.prefabCat = Row<RemplirButtonCat>("prefabCat", true).gameObject;
 		Button<ButtonAchatCat>("ButtonPlusDeCat", cats[1]).isButtonPlusDeCat = true;
 		Back(cats[0], "SCREEN_SOLO");
@@ -179,7 +179,7 @@ static partial class Scenes
 		hud.panelAchatCat = buyCats;
 		var fillBuyCats = buyCats[1].AddComponent<RemplirPanelBuyCat>();
 		fillBuyCats.containerCat = Obj("containerCat", buyCats[1]);
-		fillBuyCats.ScrollViewPannel = List("ScrollViewPannel", fillBuyCats.containerCat);
+		fillBuyCats.ScrollViewPannel = List("ScrollViewPannel", fillBuyCats.containerCat, true);
 		fillBuyCats.containerErreurCat = Obj("containerErreurCat", buyCats[1]);
 		Label("labelError", fillBuyCats.containerErreurCat, "Aucune catégorie à acheter");
 		fillBuyCats.prefabsBandCat = Row<ButtonBuyCat>("prefabsBandCat", true).gameObject;
@@ -300,11 +300,11 @@ static partial class Scenes
 		tries = Label("LabelTry", top);
 	}
 
-	/// A scrolled list: the rows' parent, ordered by name by its grid.
-	static UIScrollView List(string name, GameObject parent)
+	/// A scrolled list: the rows' parent, laid out in child order by its grid, or by name when sorted.
+	static UIScrollView List(string name, GameObject parent, bool sorted = false)
 	{
 		var view = Add<UIScrollView>(name, parent);
-		view.gameObject.AddComponent<UIGrid>();
+		view.gameObject.AddComponent<UIGrid>().sorted = sorted;
 		return view;
 	}
 

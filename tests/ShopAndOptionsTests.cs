@@ -27,10 +27,11 @@ public class ShopAndOptionsTests
 	{
 		string user = File.ReadAllText(AppContext.BaseDirectory + "/Resources/User.txt")
 			.Replace("\"id\": 0,", "\"id\": 7,").Replace("\"fbid\": \"\"", "\"fbid\": \"fb-moi\"");
+		string more = string.Concat(Enumerable.Range(0, 10).Select(i => $",{{\"id\":{20 + i},\"fbid\":\"fb-{i}\",\"score\":{50 - i},\"name\":\"P{i}\"}}"));
 		using var t = TestGame.Start(seed: "{\"players\":[{\"id\":8,\"fbid\":\"fb-ami\",\"score\":90,\"name\":\"Ami\"},{\"id\":9,\"fbid\":\"fb-x\",\"score\":60,"
-			+ "\"name\":\"Autre\"}],\"challenges\":[{\"p1id\":\"fb-ami\",\"p2id\":\"fb-moi\"}]}", prepare: d => File.WriteAllText(Path.Combine(d, "bdu.txt"), user));
+			+ "\"name\":\"Autre\"}" + more + "],\"challenges\":[{\"p1id\":\"fb-ami\",\"p2id\":\"fb-moi\"}]}", prepare: d => File.WriteAllText(Path.Combine(d, "bdu.txt"), user));
 		Open(t, "ButtonClassment");
-		Assert.Equal("Ami Autre Joueur 90 60 0", Texts(t, "labelName") + " " + Texts(t, "labelScore"));
+		Assert.Equal("Ami Autre P0 P1 P2 P3 P4 P5 P6 P7 P8 P9 Joueur 90 60 50 49 48 47 46 45 44 43 42 41 0", Texts(t, "labelName") + " " + Texts(t, "labelScore"));
 		(bool, string, Color) Tab(string n) => (t.Game.Find(n).GetComponent<BoxCollider>().enabled,
 			t.Game.Find(n + "/Sprite").GetComponent<UISprite>().spriteName, t.Game.Find(n + "/Label").GetComponent<UILabel>().color);
 		Assert.Equal((false, "btn_general_pressed", Color.white), Tab("ButtonGeneral"));

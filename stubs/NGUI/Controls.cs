@@ -63,6 +63,7 @@ public class UIGrid : MonoBehaviour
 {
 	const float cellHeight = 100f;
 	public bool repositionNow;
+	public bool sorted;
 
 	void Update()
 	{
@@ -76,7 +77,7 @@ public class UIGrid : MonoBehaviour
 	{
 		List<Transform> children = new List<Transform>();
 		for (int i = 0; i < transform.childCount; i++) children.Add(transform.GetChild(i));
-		children.Sort((a, b) => string.CompareOrdinal(a.gameObject.name, b.gameObject.name));
+		if (sorted) children.Sort((a, b) => string.CompareOrdinal(a.gameObject.name, b.gameObject.name));
 		int row = 0;
 		for (int i = 0; i < children.Count; i++) {
 			children[i].SetSiblingIndex(i);
