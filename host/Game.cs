@@ -35,7 +35,6 @@ public sealed class Game
 	public static Game Start(GameOptions o)
 	{
 		Unibiller.Reset();
-		FlurryAgent.Reset();
 		FB.Logout();
 		FB.AccountFile = o.FacebookFile ?? Path.Combine(AppContext.BaseDirectory, "facebook-account.json");
 		EngineHost.Reset();

@@ -8,25 +8,15 @@ public class UIWidget : MonoBehaviour
 
 	public Color color { get { return mColor; } set { mColor = value; } }
 
-	public virtual Material material { get { return mMaterial; } set { mMaterial = value; } }
+	public Material material { get { return mMaterial; } set { mMaterial = value; } }
 
 	public virtual Texture mainTexture {
 		get { return material != null ? material.mainTexture : null; }
 		set { if (material != null) material.mainTexture = value; }
 	}
 
-	// Size in pixels, set to the texture's size by MakePixelPerfect.
-	public int width { get; private set; }
-	public int height { get; private set; }
-
-	public virtual void MakePixelPerfect()
-	{
-		Texture tex = mainTexture;
-		if (tex != null) {
-			width = tex.width;
-			height = tex.height;
-		}
-	}
+	// Sizes the widget to its texture; no size is kept here, nothing reads it.
+	public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
@@ -42,10 +32,7 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-	Material mMaterial;
 	Texture mTexture;
-
-	public override Material material { get { return mMaterial; } set { mMaterial = value; } }
 
 	// Its own texture, else the material's.
 	public override Texture mainTexture {

@@ -85,15 +85,8 @@ namespace SimpleJSON
 			parent = null;
 		}
 
-		void SetScalar(Kind k, string v)
-		{
-			kind = k; val = v; keys = null; fields = null; items = null;
-			Attach();
-		}
-
 		public virtual string Value {
 			get { return kind == Kind.String || kind == Kind.Number || kind == Kind.Bool ? val : ""; }
-			set { SetScalar(Kind.String, value ?? ""); }
 		}
 
 		public virtual int Count {
@@ -102,12 +95,10 @@ namespace SimpleJSON
 
 		public virtual int AsInt {
 			get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (int)d : 0; }
-			set { SetScalar(Kind.Number, value.ToString(CultureInfo.InvariantCulture)); }
 		}
 
 		public virtual float AsFloat {
 			get { float f; return float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0f; }
-			set { SetScalar(Kind.Number, value.ToString("R", CultureInfo.InvariantCulture)); }
 		}
 
 		public virtual bool AsBool {
@@ -117,7 +108,6 @@ namespace SimpleJSON
 				double d;
 				return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) && d != 0;
 			}
-			set { SetScalar(Kind.Bool, value ? "true" : "false"); }
 		}
 
 		public static implicit operator JSONNode(string s)

@@ -26,7 +26,6 @@ namespace UnityEngine
 		internal static int Frame { get { return frame; } }
 		static bool building, inFrame, endOfFrame;
 
-		public static float Time { get { return (float)clock; } }
 		public static string PersistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "PersistentData");
 		public static string ResourcesFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static List<string> Log { get; } = new List<string>();
@@ -68,7 +67,6 @@ namespace UnityEngine
 					bool ready = co.kind switch {
 						Wait.NextFrame => frame > co.frameYielded,
 						Wait.Seconds => frame > co.frameYielded && clock >= co.resumeAt - 1e-5,
-						Wait.Routine => co.waitFor.done,
 						_ => false
 					};
 					if (ready) Step(co);
@@ -197,8 +195,7 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(c.GetType(), name);
 			if (m == null) return;
 			try {
-				object result = m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null);
-				if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+				m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null);
 			} catch (Exception e) {
 				Report(e);
 			}
@@ -206,7 +203,7 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal enum Wait { NextFrame, Seconds, EndOfFrame, Routine }
+		internal enum Wait { NextFrame, Seconds, EndOfFrame }
 
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
@@ -221,41 +218,29 @@ namespace UnityEngine
 			return co;
 		}
 
-		// Runs the routine (and nested routines) up to its next yield and records what it waits for.
+		// Runs the routine up to its next yield and records what it waits for.
 		static void Step(Coroutine co)
 		{
-			while (!co.done) {
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try {
-					more = top.MoveNext();
-				} catch (Exception e) {
-					Report(e);
-					co.done = true;
-					return;
-				}
-				if (co.done) return;
-				if (!more) {
-					co.stack.Pop();
-					if (co.stack.Count == 0) co.done = true;
-					continue;
-				}
-				object y = top.Current;
-				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-				co.frameYielded = frame;
-				if (y is WaitForSeconds w) {
-					co.kind = Wait.Seconds;
-					co.resumeAt = clock + w.seconds;
-				} else if (y is WaitForEndOfFrame) {
-					co.kind = Wait.EndOfFrame;
-					co.eofFrame = inFrame && !endOfFrame ? frame : frame + 1;
-				} else if (y is Coroutine other) {
-					co.kind = Wait.Routine;
-					co.waitFor = other;
-				} else {
-					co.kind = Wait.NextFrame;
-				}
+			bool more;
+			try {
+				more = co.routine.MoveNext();
+			} catch (Exception e) {
+				Report(e);
+				co.done = true;
 				return;
+			}
+			if (co.done) return;
+			if (!more) { co.done = true; return; }
+			object y = co.routine.Current;
+			co.frameYielded = frame;
+			if (y is WaitForSeconds w) {
+				co.kind = Wait.Seconds;
+				co.resumeAt = clock + w.seconds;
+			} else if (y is WaitForEndOfFrame) {
+				co.kind = Wait.EndOfFrame;
+				co.eofFrame = inFrame && !endOfFrame ? frame : frame + 1;
+			} else {
+				co.kind = Wait.NextFrame;
 			}
 		}
 
@@ -317,12 +302,7 @@ namespace UnityEngine
 		internal static Object Instantiate(Object original, Vector3 position)
 		{
 			if (original is null || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original as Component)?.owner;
-			if (src is null) {
-				Object plain = original.ShallowCopy();
-				plain.name = original.name + "(Clone)";
-				return plain;
-			}
+			GameObject src = (GameObject)original;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			List<(Component, Component)> pairs = new List<(Component, Component)>();
 			GameObject copy = CloneTree(src, null, map, pairs);
@@ -330,7 +310,7 @@ namespace UnityEngine
 			copy.transform.localPosition = position;
 			foreach ((Component from, Component to) in pairs) CopyFields(from, to, map);
 			RefreshTree(copy);
-			return (Object)map[original];
+			return copy;
 		}
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map, List<(Component, Component)> pairs)
@@ -407,17 +387,16 @@ namespace UnityEngine
 	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal readonly IEnumerator routine;
 		internal bool done;
 		internal EngineHost.Wait kind;
 		internal double resumeAt;
 		internal int frameYielded, eofFrame;
-		internal Coroutine waitFor;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			stack.Push(routine);
+			this.routine = routine;
 		}
 	}
 
@@ -436,7 +415,7 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get { return (float)(EngineHost.clock - EngineHost.levelLoadTime); } }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 
 	public static class Application
 	{

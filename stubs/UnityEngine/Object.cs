@@ -27,8 +27,6 @@ namespace UnityEngine
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return EngineHost.Instantiate(original, position);
@@ -48,8 +46,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool self = true, keep;
 		readonly Transform mTransform;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -177,7 +173,7 @@ namespace UnityEngine
 		internal Transform() { }
 
 		public Vector3 localPosition { get; set; }
-		public Vector3 localScale { get; set; } = Vector3.one;
+		public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
 
 		public Vector3 position {
 			get { return parentT is null ? localPosition : parentT.position + localPosition; }
@@ -190,7 +186,7 @@ namespace UnityEngine
 		}
 
 		// Keeps the world position, as the engine does.
-		public void SetParent(Transform parent)
+		void SetParent(Transform parent)
 		{
 			if (ReferenceEquals(parent, parentT)) return;
 			for (Transform t = parent; t is not null; t = t.parentT)
