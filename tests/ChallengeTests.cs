@@ -1,8 +1,6 @@
 // Jobs 5, 6 and 7: Facebook login, challenging a friend, the challenge list and a received challenge;
 // then the rules they rest on (Challenge's sides, the result popup's winner, the bet).
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using SimpleJSON;
@@ -10,10 +8,6 @@ using Xunit;
 
 public class ChallengeTests
 {
-	// the bundled user tied to a Facebook id, in the data folder before the start
-	static void Tied(string data, string fbid = "fb-moi", int gold = 100) => File.WriteAllText(Path.Combine(data, "bdu.txt"),
-		File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "User.txt")).Replace("\"fbid\": \"\"", $"\"fbid\": \"{fbid}\"").Replace("\"gold\": 100", $"\"gold\": {gold}"));
-
 	// a seeded challenge (category 1, quiz 2, bet 20); the players' names are their ids
 	static string Defi(int id, string p1, string p2, int s1, int s2, string status) => $"{{\"challenge_id\":{id},\"p1id\":\"{p1}\",\"p2id\":\"{p2}\","
 		+ $"\"category_id\":1,\"quiz_id\":2,\"challenger_id\":\"{p1}\",\"p1_score\":{s1},\"p2_score\":{s2},\"status\":\"{status}\",\"bid\":20,"
@@ -28,27 +22,21 @@ public class ChallengeTests
 		return Enumerable.Range(0, all.Count).Select(i => all[i]).First(c => c["challenge_id"].AsInt == id);
 	}
 
-	static void Loaded(TestGame t) => Assert.True(t.Game.RunUntil(() => !t.Shows("panelLoadingScene"), 10));
-
-	static JSONNode UserFile(TestGame t) => JSON.Parse(t.DataFile("bdu.txt"))["data"]["user"];
-
-	static string Text(TestGame t, string path) => t.Game.Find(path).GetComponent<UILabel>().text;
-
 	static void OpenChallengeList(TestGame t)
 	{
 		t.Click("ButtonJouer");
 		t.Click("ButtonLancerChallengeMode");
-		Loaded(t);
+		t.Loaded();
 	}
 
 	static int PlayQuiz(TestGame t)
 	{
-		Loaded(t);
+		t.Loaded();
 		for (int i = 0; i < 5; i++) {
 			t.Click("AnswerB");
 			t.Game.RunFor(0.5f);
 		}
-		return int.Parse(Text(t, "panelResultScreen/LabelScore"));
+		return int.Parse(t.Text("panelResultScreen/LabelScore"));
 	}
 
 	[Fact]
@@ -57,16 +45,16 @@ public class ChallengeTests
 		string account = TestGame.Account.Replace("\"picture\":\"\",\"friends", "\"picture\":\"http://127.0.0.1/moi.png\",\"friends");
 		using (var t = TestGame.Start(account: account)) {
 			t.Click("PanelMenu/ButtonFacebook");
-			var u = UserFile(t);
+			var u = t.SavedUser();
 			Assert.Equal(new[] { "1", "fb-moi", "Moi Test", "moi@test.example", "http://127.0.0.1/moi.png" },
 				new[] { u["id"].Value, u["fbid"].Value, u["name"].Value, u["email"].Value, u["img_profile"].Value });
 		}
 		// another account tied to this data folder: ChangeUser restarts from the bundled user; the login prompt
-		using var s = TestGame.Start(prepare: d => Tied(d, "fb-ancien", 999));
+		using var s = TestGame.Start(prepare: d => TestGame.Tied(d, "fb-ancien", 999));
 		HUDController.instance.ActivatePopupErreurFacebookCat();
 		s.Click("ButtonConnectCat");
 		s.Game.RunFor(1);
-		var v = UserFile(s);
+		var v = s.SavedUser();
 		Assert.Equal(new[] { "2", "fb-moi", "100" }, new[] { v["id"].Value, v["fbid"].Value, v["gold"].Value });
 	}
 
@@ -76,40 +64,40 @@ public class ChallengeTests
 		string friends = string.Join(",", Enumerable.Range(0, 120).Select(i => "{\"id\":\"fb-" + i + "\",\"name\":\"Ami " + i + "\",\"picture\":\"\"}"));
 		using var t = TestGame.Start(account: TestGame.Account.Replace("{\"id\":\"fb-ami\",\"name\":\"Ami Test\",\"picture\":\"\"}", friends));
 		OpenChallengeList(t);
-		Assert.Equal("Aucun Challenge", Text(t, "labelError"));
+		Assert.Equal("Aucun Challenge", t.Text("labelError"));
 		t.Click("ButtonChallengeMoreFriends");
 		t.Click("ButtonConnectThenRetrieveFriends");
-		Loaded(t);
+		t.Loaded();
 		Assert.True(t.Shows("_friend 49"));
 		t.Click("ButtonNext");
 		t.Click("ButtonNext");
-		Assert.Equal("Ami 100", Text(t, "_friend 0/labelName"));
+		Assert.Equal("Ami 100", t.Text("_friend 0/labelName"));
 		Assert.False(t.Shows("_friend 20") || t.Shows("ButtonNext"));
 		t.Click("ButtonPrevious");
 		t.Click("ButtonPrevious");
-		Assert.Equal("Ami 1", Text(t, "_friend 1/labelName"));
+		Assert.Equal("Ami 1", t.Text("_friend 1/labelName"));
 		t.Click("_friend 1");
-		Assert.Equal("Ami 1", Text(t, "PopupLancerDefi/nomJoueur"));
+		Assert.Equal("Ami 1", t.Text("PopupLancerDefi/nomJoueur"));
 		Assert.Contains("Flurry CHALLENGED_FRIEND ", Game.Log); // job 14: the challenged friend's event
 		t.Click("ButtonNextCat");
 		t.Click("ButtonPreviousCat");
 		t.Click("ButtonPreviousCat");
-		Assert.Equal("Sciences", Text(t, "PopupLancerDefi/nomCat"));
+		Assert.Equal("Sciences", t.Text("PopupLancerDefi/nomCat"));
 		t.Game.Command("slide SliderBet 0.3");
-		Assert.Equal("30 pièces", Text(t, "PopupLancerDefi/betValue"));
+		Assert.Equal("30 pièces", t.Text("PopupLancerDefi/betValue"));
 		t.Click("PopupLancerDefi/ButtonAccepter");
-		Assert.Equal(70, UserFile(t)["gold"].AsInt);
+		Assert.Equal(70, t.SavedUser()["gold"].AsInt);
 		int score = PlayQuiz(t);
 		var c = ServerChallenge(t, 1, 1);
 		Assert.Equal(new[] { "fb-moi", "fb-1", "3", "30", "pending", score.ToString() },
 			new[] { c["p1id"].Value, c["p2id"].Value, c["category_id"].Value, c["bid"].Value, c["status"].Value, c["p1_score"].Value });
 		// the same friend again: the challenge is already running
 		t.Click("ButtonRetour");
-		Loaded(t);
+		t.Loaded();
 		t.Click("ButtonChallengeMoreFriends");
-		Loaded(t);
+		t.Loaded();
 		t.Click("_friend 1");
-		Assert.Equal("Un défi est déjà en cours avec cet ami", Text(t, "PopupErreurDefi/labelDescriptionPopup"));
+		Assert.Equal("Un défi est déjà en cours avec cet ami", t.Text("PopupErreurDefi/labelDescriptionPopup"));
 	}
 
 	[Fact]
@@ -118,38 +106,38 @@ public class ChallengeTests
 		string seed = "{\"challenges\":[" + Defi(1, "fb-ami", "fb-moi", 0, 0, "pending")
 			+ "," + Defi(2, "fb-moi", "fb-trois", 500, 400, "done") + "," + Defi(3, "fb-quatre", "fb-moi", 500, 600, "done")
 			+ "," + Defi(4, "fb-moi", "fb-cinq", 300, 0, "pending") + "]}";
-		using var t = TestGame.Start(seed: seed, prepare: d => Tied(d));
+		using var t = TestGame.Start(seed: seed, prepare: d => TestGame.Tied(d));
 		OpenChallengeList(t);
 		string Row(string friend) => "ButtonDefi#" + (t.Game.FindAll("PrefabListDefi(Clone)/labelName").ToList().FindIndex(l => l.GetComponent<UILabel>().text == friend) + 1);
 		Assert.Equal(new[] { "Accepter", "Résultat", "Défier", "En cours" },
 			new[] { "fb-ami", "fb-trois", "fb-quatre", "fb-cinq" }.Select(f => t.Game.Find(Row(f)).GetComponentInChildren<UILabel>().text));
 		t.Click(Row("fb-ami"));
-		Assert.Equal(new[] { "Histoire", "fb-ami", "20 pièces" }, new[] { "LabelNomCat", "LabelNomJoueur", "LabelMise" }.Select(l => Text(t, "PopupAcceptDefi/" + l)));
+		Assert.Equal(new[] { "Histoire", "fb-ami", "20 pièces" }, new[] { "LabelNomCat", "LabelNomJoueur", "LabelMise" }.Select(l => t.Text("PopupAcceptDefi/" + l)));
 		t.Click("PopupAcceptDefi/ButtonAccepter");
-		Assert.Equal(80, UserFile(t)["gold"].AsInt);
-		Assert.Contains("Histoire du monde", Text(t, "labelQuizDescription"));
+		Assert.Equal(80, t.SavedUser()["gold"].AsInt);
+		Assert.Contains("Histoire du monde", t.Text("labelQuizDescription"));
 		int score = PlayQuiz(t);
 		int gold = t.Game.Get<UserManager>().UserMan.Gold;
 		t.Click("panelResultScreenTop/ButtonResult");
 		Assert.Equal(new[] { "fb-moi", "40", "fb-ami", "0" }, new[] { "ContainerJoueurWinner/labelNom", "ContainerJoueurWinner/labelGain",
-			"ContainerJoueurLoser/labelNom", "ContainerJoueurLoser/labelGain" }.Select(l => Text(t, "panelResultDefi/" + l)));
+			"ContainerJoueurLoser/labelNom", "ContainerJoueurLoser/labelGain" }.Select(l => t.Text("panelResultDefi/" + l)));
 		Assert.Equal("PlayOneShot: MusicWin", Game.Log.Last(l => l.StartsWith("PlayOneShot")));
-		Assert.Equal(gold + 40, UserFile(t)["gold"].AsInt);
+		Assert.Equal(gold + 40, t.SavedUser()["gold"].AsInt);
 		var c = ServerChallenge(t, 1, 1);
 		Assert.Equal(new[] { "done", score.ToString() }, new[] { c["status"].Value, c["p2_score"].Value });
 		t.Click("panelResultDefi/ButtonFermer");
 		// the challenger's result: paid once, then viewed on the server
 		t.Click("ButtonRetour");
-		Loaded(t);
-		gold = UserFile(t)["gold"].AsInt;
+		t.Loaded();
+		gold = t.SavedUser()["gold"].AsInt;
 		t.Click(Row("fb-trois"));
-		Assert.Equal(gold + 40, UserFile(t)["gold"].AsInt);
+		Assert.Equal(gold + 40, t.SavedUser()["gold"].AsInt);
 		Assert.Equal("viewed", ServerChallenge(t, 1, 2)["status"].Value);
 		t.Click("panelResultDefi/ButtonFermer");
-		Loaded(t);
+		t.Loaded();
 		// challenge back from a done row
 		t.Click(Row("fb-quatre"));
-		Assert.Equal("fb-quatre", Text(t, "PopupLancerDefi/nomJoueur"));
+		Assert.Equal("fb-quatre", t.Text("PopupLancerDefi/nomJoueur"));
 	}
 
 	[Fact]
@@ -157,7 +145,7 @@ public class ChallengeTests
 	{
 		using var t = TestGame.Start(server: false);
 		OpenChallengeList(t);
-		Assert.Equal("Erreur de connexion", Text(t, "labelError"));
+		Assert.Equal("Erreur de connexion", t.Text("labelError"));
 	}
 
 	[Fact]
@@ -178,13 +166,13 @@ public class ChallengeTests
 	[Fact]
 	public void ResultPopupWinnerTieRulesAndTheBet()
 	{
-		using var t = TestGame.Start(prepare: d => Tied(d));
+		using var t = TestGame.Start(prepare: d => TestGame.Tied(d));
 		var users = t.Game.Get<UserManager>();
 		users.PreleverBid(30);
-		Assert.Equal(70, UserFile(t)["gold"].AsInt);
+		Assert.Equal(70, t.SavedUser()["gold"].AsInt);
 		users.AppliqueBid(false, 30);
 		users.AppliqueBid(true, 30);
-		Assert.Equal(130, UserFile(t)["gold"].AsInt);
+		Assert.Equal(130, t.SavedUser()["gold"].AsInt);
 		var popup = t.Game.Get<RemplirPopupResultDefi>();
 		// (p1 score, p2 score, challenger) → winner, sprite, my gain (I am p1)
 		foreach (var (s1, s2, challenger, winner, sprite, gain) in new[] {

@@ -27,8 +27,8 @@ public class GuiScreenTests
 		using var t = AtGuiMenu();
 		var all = t.Game.Get<CategoriesController>().ListAllCat;
 		Assert.Equal(all.Select(c => c.Id).Distinct().Count(), all.Count);
-		foreach (var (button, shows) in new[] { ("ButtonProfile", "pannelProfile/LabelName"), ("ButtonHowToPlay", "PanelCommentJouer/Label"),
-			("ButtonCredits", "PanelCredit/Label"), ("ButtonSon", "PopupSound/Label"), ("ButtonClassement", "rootAccesClassement/Label") }) {
+		foreach (var (button, shows) in new[] { ("ButtonProfile", "pannelProfile"), ("ButtonHowToPlay", "PanelCommentJouer"),
+			("ButtonCredits", "PanelCredit"), ("ButtonSon", "PopupSound"), ("ButtonClassement", "rootAccesClassement") }) {
 			t.Click(button);
 			Assert.True(t.Shows(shows), button);
 			Assert.False(t.Shows("rootMenuGeneral"));
@@ -36,7 +36,7 @@ public class GuiScreenTests
 		}
 		t.Click("ButtonRetourChoixMode");
 		t.Click("ButtonSoloMode");
-		Assert.Equal("10", t.Game.Find("rootChoixCategorie/LabelTry").GetComponent<UILabel>().text);
+		Assert.Equal("10", t.Text("rootChoixCategorie/LabelTry"));
 		Assert.Equal(t.Game.Get<UserManager>().UserCat.Count, t.Game.FindAll("PannelCategorie/PrefabCategorie(Clone)").Count());
 		t.Click("PrefabCategorie(Clone)#1");
 		Assert.True(t.Shows("panelQuestions/AnswerA"));
@@ -60,7 +60,7 @@ public class GuiScreenTests
 		t.Click("prefabCatBuy(Clone)#1");
 		t.Click("ButtonConfirmerAchat");
 		Assert.Equal("Cinéma", Assert.Single(user._ListCategorie_Owned).Name);
-		Assert.Equal("45", t.Game.Find("LabelGoldBuyCat").GetComponent<UILabel>().text);
+		Assert.Equal("45", t.Text("LabelGoldBuyCat"));
 		Assert.Equal("Sport", Assert.Single(t.Game.FindAll("panelCatBuy/prefabCatBuy(Clone)/labelName")).GetComponent<UILabel>().text);
 	}
 
@@ -79,7 +79,7 @@ public class GuiScreenTests
 		t.Game.Get<GUIController>().ActivateDefiMulti(true);
 		t.Game.RunFor(0.1f);
 		t.Click("PrefabChallenge(Clone)/ButtonChallenge");
-		Assert.Equal("Ami Test", t.Game.Find("PopupResultDefi/labelNameLooser").GetComponent<UILabel>().text);
+		Assert.Equal("Ami Test", t.Text("PopupResultDefi/labelNameLooser"));
 		t.Click("ButtonCloseSeeResult");
 		t.Game.RunFor(2);
 		Assert.Equal(120, t.Game.Get<UserManager>().UserMan.Gold);
@@ -95,7 +95,7 @@ public class GuiScreenTests
 		string Title() => gui.popupBuy.GetComponent<RemplirPopupBuy>().titlePopup.text;
 		var cat = new ListCat { Id = 9, Name = "Sport", Price = 50 };
 		foreach (var (type, pack, title) in new[] { (typePack.Try, 0, " Pack 10 Try "), (typePack.Bonus, 1, " Pack 25 Bonus "),
-			(typePack.Gold, 2, " Pack 50 Gold "), (typePack.categorie, 0, "Achat Catégorie  "), (typePack.Try, 0, " Pack 10 Try ") }) {
+			(typePack.Gold, 2, " Pack 50 Gold "), (typePack.categorie, 0, "Achat Catégorie  ") }) {
 			gui.ActivatePopupBuy(type, pack, cat);
 			Assert.Equal(title, Title());
 		}

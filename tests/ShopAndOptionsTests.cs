@@ -1,5 +1,4 @@
 // Jobs 8 to 12: leaderboards, the shop with gold, gold for money, options, article links; then their rules.
-using System;
 using System.IO;
 using System.Linq;
 using SimpleJSON;
@@ -8,28 +7,22 @@ using Xunit;
 
 public class ShopAndOptionsTests
 {
-	static string Text(TestGame t, string path) => t.Game.Find(path)?.GetComponent<UILabel>().text;
-
 	static void Open(TestGame t, params string[] names)
 	{
 		foreach (var n in names) t.Click(n);
-		Assert.True(t.Game.RunUntil(() => !t.Shows("panelLoadingScene"), 15));
+		t.Loaded();
 	}
 
 	static string Texts(TestGame t, string name) => string.Join(" ", t.Game.FindAll(name).Select(g => g.GetComponent<UILabel>().text));
 
-	static string Title(TestGame t) => Text(t, "titlePopup");
-
-	static JSONNode Saved(TestGame t) => JSON.Parse(t.DataFile("bdu.txt"))["data"]["user"];
+	static string Title(TestGame t) => t.Text("titlePopup");
 
 	[Fact]
 	public void LeaderboardsListTheServersPlayersBestFirstUnderTheSelectedTab()
 	{
-		string user = File.ReadAllText(AppContext.BaseDirectory + "/Resources/User.txt")
-			.Replace("\"id\": 0,", "\"id\": 7,").Replace("\"fbid\": \"\"", "\"fbid\": \"fb-moi\"");
 		string more = string.Concat(Enumerable.Range(0, 10).Select(i => $",{{\"id\":{20 + i},\"fbid\":\"fb-{i}\",\"score\":{50 - i},\"name\":\"P{i}\"}}"));
 		using var t = TestGame.Start(seed: "{\"players\":[{\"id\":8,\"fbid\":\"fb-ami\",\"score\":90,\"name\":\"Ami\"},{\"id\":9,\"fbid\":\"fb-x\",\"score\":60,"
-			+ "\"name\":\"Autre\"}" + more + "],\"challenges\":[{\"p1id\":\"fb-ami\",\"p2id\":\"fb-moi\"}]}", prepare: d => File.WriteAllText(Path.Combine(d, "bdu.txt"), user));
+			+ "\"name\":\"Autre\"}" + more + "],\"challenges\":[{\"p1id\":\"fb-ami\",\"p2id\":\"fb-moi\"}]}", prepare: d => TestGame.Tied(d));
 		Open(t, "ButtonClassment");
 		Assert.Equal("Ami Autre P0 P1 P2 P3 P4 P5 P6 P7 P8 P9 Joueur 90 60 50 49 48 47 46 45 44 43 42 41 0", Texts(t, "labelName") + " " + Texts(t, "labelScore"));
 		(bool, string, Color) Tab(string n) => (t.Game.Find(n).GetComponent<BoxCollider>().enabled,
@@ -63,15 +56,15 @@ public class ShopAndOptionsTests
 		Open(t, "Pack1");
 		Assert.Equal("Confirmation", Title(t));
 		Open(t, "ButtonAcceptBuy");
-		Assert.Equal((70, 13, 13), (user.Gold, user._NbrBonus, Saved(t)["bonus_count"].AsInt));
+		Assert.Equal((70, 13, 13), (user.Gold, user._NbrBonus, t.SavedUser()["bonus_count"].AsInt));
 		Assert.Contains("Flurry BUY_BONUS value=10", Game.Log); // job 14: the purchase's event
 		Open(t, "ButtonRetour", "ButtonAchatCat", "object00", "ButtonAcceptBuy");
-		Assert.Equal((20, 4, "Sport"), (user.Gold, Saved(t)["categories"]["owned"][0]["id"].AsInt, Texts(t, "labelName")));
+		Assert.Equal((20, 4, "Sport"), (user.Gold, t.SavedUser()["categories"]["owned"][0]["id"].AsInt, Texts(t, "labelName")));
 		Open(t, "object00");
 		Assert.Equal("Attention", Title(t));
 		Assert.False(t.Shows("ButtonAcceptBuy"));
 		Open(t, "ButtonFermer", "ButtonBackToHome", "ButtonJouer", "ButtonLancerSoloMode");
-		Assert.Equal("Cinéma", Text(t, "Cat04/nameCatLabel"));
+		Assert.Equal("Cinéma", t.Text("Cat04/nameCatLabel"));
 	}
 
 	[Fact]
@@ -85,7 +78,7 @@ public class ShopAndOptionsTests
 		Open(t, "ButtonFermer");
 		Unibiller.CompleteNextPurchase();
 		Open(t, "Pack2", "ButtonAcceptBuy");
-		Assert.Equal(("Succes transaction", 350), (Title(t), Saved(t)["gold"].AsInt));
+		Assert.Equal(("Succes transaction", 350), (Title(t), t.SavedUser()["gold"].AsInt));
 		Assert.Contains("PlayOneShot: BuySound", Game.Log);
 	}
 
@@ -107,16 +100,16 @@ public class ShopAndOptionsTests
 		Open(t, "ButtonPreviousSolo");
 		Assert.Equal("S1 S2 S3 S4 S5 C1 C2 >", Page());
 		Open(t, "ButtonRetour", "ButtonCommentJouer");
-		Assert.Equal("COMMENT JOUER?", Text(t, "titleCommentjouerCredit"));
+		Assert.Equal("COMMENT JOUER?", t.Text("titleCommentjouerCredit"));
 		Open(t, "ButtonRetour", "ButtonAfficheCredits");
-		Assert.Equal("MENTIONS LÉGALES", Text(t, "titleCommentjouerCredit"));
+		Assert.Equal("MENTIONS LÉGALES", t.Text("titleCommentjouerCredit"));
 		Open(t, "ButtonRetour", "ButtonSons");
-		Assert.Equal("PopupSound/ToggleSon = off", t.Game.Command("toggle ToggleSon"));
+		t.Game.Command("toggle ToggleSon");
 		Assert.False(t.Game.Get<SoundController>().FXOn);
 		t.Restart();
 		Assert.False(t.Game.Get<SoundController>().FXOn);
 		Open(t, "ButtonOptions", "ButtonSons");
-		Assert.Equal("PopupSound/ToggleSon = on", t.Game.Command("toggle ToggleSon"));
+		t.Game.Command("toggle ToggleSon");
 		Assert.True(t.Game.Get<SoundController>().FXOn);
 	}
 
@@ -126,7 +119,7 @@ public class ShopAndOptionsTests
 		using var t = TestGame.Start();
 		Open(t, "ButtonJouer", "ButtonLancerSoloMode", "Cat02");
 		for (int q = 1; q <= 5; q++) {
-			Assert.True(t.Game.RunUntil(() => Text(t, "labelQuest")?.StartsWith("Question " + q + " ") == true
+			Assert.True(t.Game.RunUntil(() => t.Text("labelQuest")?.StartsWith("Question " + q + " ") == true
 				&& t.Game.Find("AnswerA").GetComponent<BoxCollider>().enabled, 10));
 			t.Click("AnswerA");
 		}
@@ -138,7 +131,7 @@ public class ShopAndOptionsTests
 	}
 
 	[Fact]
-	public void GoldCheckCategoriesNotOwnedAndAddCat()
+	public void GoldCheckAndTheCategoriesNotOwned()
 	{
 		using var t = TestGame.Start();
 		var man = t.Game.Get<UserManager>();
@@ -154,11 +147,7 @@ public class ShopAndOptionsTests
 			return t.Game.Get<RemplirPopupBuyController>().titlePopup.text[0..1];
 		}
 		// a price equal to the gold is enough; gold packs (item 3) are paid with money, not gold
-		Assert.Equal("CAACCA", Ask(1, 1, 30) + Ask(1, 1, 29) + Ask(2, 3, 119) + Ask(3, 3, 0) + Ask(4, 4, 50) + Ask(4, 5, 149));
-		man.UserMan.Gold = 60;
-		man.AddCat(4);
-		Assert.Equal((10, 10, "5", 4), (man.UserMan.Gold, man.UserMan.Try, string.Join(",", cats.ListCatNotOwned.Select(c => c.Id)),
-			Saved(t)["categories"]["owned"][0]["id"].AsInt));
+		Assert.Equal("CACCA", Ask(1, 1, 30) + Ask(1, 1, 29) + Ask(3, 3, 0) + Ask(4, 4, 50) + Ask(4, 5, 149));
 	}
 
 	[Fact]

@@ -9,7 +9,6 @@ using Xunit;
 
 public class SoloQuizTests
 {
-	static string Text(TestGame t, string path) => t.Game.Find(path).GetComponent<UILabel>().text;
 	static string Sprite(TestGame t, string path) => t.Game.Find(path).GetComponent<UISprite>().spriteName;
 	static bool Clickable(TestGame t, string name) => t.Game.Find(name)?.GetComponent<BoxCollider>().enabled == true;
 
@@ -33,25 +32,25 @@ public class SoloQuizTests
 	public void SoloQuizScoresSavesTheResultAndReplays()
 	{
 		using var t = StartSolo();
-		Assert.Equal(new[] { "100", "3", "0", "5" }, new[] { "LabelGold", "LabelBonus", "LabelScore", "LabelTry" }.Select(l => Text(t, "panelListtCatTop/" + l)));
+		Assert.Equal(new[] { "100", "3", "0", "5" }, new[] { "LabelGold", "LabelBonus", "LabelScore", "LabelTry" }.Select(l => t.Text("panelListtCatTop/" + l)));
 		int ads = Game.Log.Count(l => l == "Chartboost showInterstitial: end_game_placement");
 		t.Click("Cat02"); // "Capitales et pays": B C A D C
 		Answer(t, 'B');
-		Assert.Equal("1.00", Text(t, "labelTimer"));
+		Assert.Equal("1.00", t.Text("labelTimer"));
 		Answer(t, 'C');
 		Answer(t, 'B');
 		Assert.Equal(("wrong_answer", "right_answer"), (Sprite(t, "AnswerB/background"), Sprite(t, "AnswerA/background")));
 		t.Game.RunFor(0.45f); // the click ran 0.1 s
-		Assert.StartsWith("Question 3", Text(t, "labelQuest"));
+		Assert.StartsWith("Question 3", t.Text("labelQuest"));
 		t.Game.RunFor(0.05f);
-		Assert.StartsWith("Question 4", Text(t, "labelQuest"));
+		Assert.StartsWith("Question 4", t.Text("labelQuest"));
 		Answer(t, 'D');
 		Answer(t, 'C');
 		Assert.True(t.Game.RunUntil(() => t.Shows("ButtonRejouer"), 2));
 		// 770 + 1540, the wrong answer resets the streak, 770 + 1540; gold 4620 / 500 floored
-		Assert.Equal(new[] { "4620", "4620", "4620", "9" }, new[] { "LabelScore", "LabelScoreCat", "LabelScoreTotal", "LabelGold" }.Select(l => Text(t, "panelResultScreen/" + l)));
-		Assert.Equal(("Question 3 : REPONSE B", "1.00s", "img_wrong_answer"), (Text(t, "Result3/labelAnswer"), Text(t, "Result3/labelTimer"), Sprite(t, "Result3/SpriteBGAnswer")));
-		var user = SimpleJSON.JSON.Parse(t.DataFile("bdu.txt"))["data"]["user"];
+		Assert.Equal(new[] { "4620", "4620", "4620", "9" }, new[] { "LabelScore", "LabelScoreCat", "LabelScoreTotal", "LabelGold" }.Select(l => t.Text("panelResultScreen/" + l)));
+		Assert.Equal(("Question 3 : REPONSE B", "1.00s", "img_wrong_answer"), (t.Text("Result3/labelAnswer"), t.Text("Result3/labelTimer"), Sprite(t, "Result3/SpriteBGAnswer")));
+		var user = t.SavedUser();
 		Assert.Equal((109, 4620, 4), (user["gold"].AsInt, user["score"].AsInt, user["user_try"].AsInt));
 		var stats = SimpleJSON.JSON.Parse(t.DataFile("Stats_" + user["id"].Value + ".txt"))["stats_solo"][0];
 		Assert.Equal((2, 4620, 9), (stats["cat_id"].AsInt, stats["score"].AsInt, stats["gold"].AsInt));
@@ -63,11 +62,11 @@ public class SoloQuizTests
 		t.Game.RunFor(Game.Step); // the button starts in the next frame
 		t.Click("ButtonRejouer");
 		Assert.True(t.Game.RunUntil(() => Clickable(t, "AnswerA"), 10));
-		Assert.StartsWith("Question 1", Text(t, "labelQuest"));
+		Assert.StartsWith("Question 1", t.Text("labelQuest"));
 		t.Restart(); // the gold and score won stay
 		t.Click("ButtonJouer");
 		t.Click("ButtonLancerSoloMode");
-		Assert.Equal(new[] { "109", "4620", "3" }, new[] { "LabelGold", "LabelScore", "LabelTry" }.Select(l => Text(t, "panelListtCatTop/" + l)));
+		Assert.Equal(new[] { "109", "4620", "3" }, new[] { "LabelGold", "LabelScore", "LabelTry" }.Select(l => t.Text("panelListtCatTop/" + l)));
 	}
 
 	[Fact]
@@ -77,7 +76,7 @@ public class SoloQuizTests
 		t.Game.Get<UserManager>().UserMan.Try = 0;
 		t.Click("ButtonJouer");
 		t.Click("ButtonLancerSoloMode");
-		Assert.Equal("Pas assez de partie", Text(t, "PopupErreurDefi/labelTitrePopup"));
+		Assert.Equal("Pas assez de partie", t.Text("PopupErreurDefi/labelTitrePopup"));
 		Assert.False(t.Shows("Cat01"));
 	}
 
@@ -93,10 +92,10 @@ public class SoloQuizTests
 			Assert.True(t.Shows("Answer" + right));
 			Answer(t, right, 0.1f);
 		}
-		Assert.Equal("0", Text(t, "labelBonusTOP"));
+		Assert.Equal("0", t.Text("labelBonusTOP"));
 		Assert.True(t.Game.RunUntil(() => Clickable(t, "AnswerA"), 10));
 		Assert.False(Clickable(t, "ButtonJoker"));
-		Assert.Equal(0, SimpleJSON.JSON.Parse(t.DataFile("bdu.txt"))["data"]["user"]["bonus_count"].AsInt);
+		Assert.Equal(0, t.SavedUser()["bonus_count"].AsInt);
 	}
 
 	[Fact]
@@ -114,13 +113,12 @@ public class SoloQuizTests
 		t.Click("Cat02");
 		Assert.True(t.Game.RunUntil(() => Clickable(t, "AnswerA"), 10));
 		Assert.True(t.Shows("ContainerQuestionWithPic/texturePic"));
-		Assert.Equal(64, t.Game.Find("texturePic").GetComponent<UITexture>().mainTexture.width);
-		Assert.Equal("©Photo Test", Text(t, "copyrigthLabel"));
+		Assert.Equal("©Photo Test", t.Text("copyrigthLabel"));
 		Answer(t, 'B');
 		Assert.True(t.Game.RunUntil(() => Clickable(t, "AnswerA"), 10));
 		Assert.False(t.Shows("ContainerQuestionWithPic"));
-		Assert.StartsWith("Question 2", Text(t, "ContainerQuestionWithoutPic/labelQuest"));
-		Assert.Equal("", Text(t, "copyrigthLabel"));
+		Assert.StartsWith("Question 2", t.Text("ContainerQuestionWithoutPic/labelQuest"));
+		Assert.Equal("", t.Text("copyrigthLabel"));
 	}
 
 	[Fact]

@@ -1,5 +1,4 @@
 // Jobs 1 and 2: start-up and the main menu's navigation.
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -12,7 +11,7 @@ public class StartTests
 		using var t = TestGame.Start(bank: bank);
 		Assert.True(t.Shows("PanelMenu/ButtonJouer"));
 		Assert.Equal(2, SimpleJSON.JSON.Parse(t.DataFile("bdq.txt"))["data"]["version"].AsInt);
-		Assert.Equal("0", SimpleJSON.JSON.Parse(t.DataFile("bdu.txt"))["data"]["user"]["wins_count"].Value);
+		Assert.Equal("0", t.SavedUser()["wins_count"].Value);
 	}
 
 	[Fact]

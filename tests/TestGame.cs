@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using QuizServer;
+using SimpleJSON;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -51,6 +52,18 @@ public sealed class TestGame : IDisposable
 	public bool Shows(string name) => Game.Find(name) != null;
 
 	public string DataFile(string name) => File.ReadAllText(Path.Combine(Data, name));
+
+	/// The user as saved in bdu.txt.
+	public JSONNode SavedUser() => JSON.Parse(DataFile("bdu.txt"))["data"]["user"];
+
+	public string Text(string path) => Game.Find(path)?.GetComponent<UILabel>().text;
+
+	/// Waits for the loading screen to go.
+	public void Loaded() => Assert.True(Game.RunUntil(() => !Shows("panelLoadingScene"), 15));
+
+	/// The bundled user tied to a Facebook id, written to the data folder before the start.
+	public static void Tied(string data, string fbid = "fb-moi", int gold = 100) => File.WriteAllText(Path.Combine(data, "bdu.txt"),
+		File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "User.txt")).Replace("\"fbid\": \"\"", $"\"fbid\": \"{fbid}\"").Replace("\"gold\": 100", $"\"gold\": {gold}"));
 
 	public void Dispose()
 	{
