@@ -7,6 +7,6 @@ public static class FlurryAgent
 {
 	public static void LogEvent(string name, Dictionary<string, string> parameters)
 	{
-		Debug.Log("Flurry " + name + " " + string.Join(",", (parameters ?? new Dictionary<string, string>()).Select(kv => kv.Key + "=" + kv.Value)));
+		Debug.Log("Flurry " + name + " " + string.Join(",", parameters.Select(kv => kv.Key + "=" + kv.Value)));
 	}
 }

@@ -15,7 +15,7 @@ public class UIWidget : MonoBehaviour
 		set { if (material != null) material.mainTexture = value; }
 	}
 
-	// Sizes the widget to its texture; no size is kept here, nothing reads it.
+	// The engine sizes the widget to its texture here; nothing reads a widget's size, so none is kept.
 	public void MakePixelPerfect() { }
 }
 
