@@ -6,6 +6,7 @@ public class ButtonCommentJouer : MonoBehaviour
 
 	void OnEnable ()
 	{
+		gameObject.GetComponent<BoxCollider> ().enabled = true;
 		HUDController.instance.desactiveButtons += DesactiveColliderButton;
 		HUDController.instance.ReactiveButtons += ReactiveColliderButton;
 

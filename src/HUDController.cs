@@ -459,15 +459,15 @@ public class HUDController : MonoBehaviour {
 
     /// <summary>
     /// Also closes the challenge error popup, since this screen can be reached from that popup (for
-    /// example after running out of tries). That popup's close method is not called, so isDesactive
-    /// stays set.
+    /// example after running out of tries). Its close method unblocks the buttons and restores the
+    /// saved Back id, so it runs before Back is pointed at the shop.
     /// </summary>
     public void ActivatePanelTry()
     {
+        DesactivePopupErreurDefi();
         idRetourScreen = 4;
         panelBG.SetActive(true);
         panePopuplBG.SetActive(false);
-        PopupErreurDefi.SetActive(false);
         DesactivePanelModeJeu();
         DesactivepanelBoutique();
         for (int i = 0; i < panelTry.Length; i++)
@@ -627,11 +627,11 @@ public class HUDController : MonoBehaviour {
     public void ActivatePopupLancerDefi(Challenge challenge)
     {
         tempidRetourScreen = idRetourScreen;
-        idRetourScreen = 7;
         // A challenge can be launched straight from a challenge result, so that popup is closed
-        // first. Its close step restores an older Back id, which the saved value above then
-        // replaces.
+        // first. Its close step restores the saved Back id, so Back is pointed at this popup after
+        // it.
         DesactivePopupResultDefi();
+        idRetourScreen = 7;
         if (!isDesactive)
         {
             isDesactive = true;
@@ -664,15 +664,14 @@ public class HUDController : MonoBehaviour {
 
     /// <summary>
     /// Closes the accept and launch popups first, since this error can follow either one. Their
-    /// close methods overwrite tempidRetourScreen, so Back after this error returns to the id from
-    /// before those popups, not the one saved here.
+    /// close methods restore the saved Back id, so Back is pointed at this popup after them.
     /// </summary>
     public void ActivatePopupErreurDefi(bool enCour, Challenge challenge=null)
     {
         tempidRetourScreen = idRetourScreen;
-        idRetourScreen = 8;
         DesactivePopupAcceptDefi();
         DesactivePopupLancerDefi();
+        idRetourScreen = 8;
         if (!isDesactive)
         {
             isDesactive = true;
@@ -691,9 +690,9 @@ public class HUDController : MonoBehaviour {
     public void ActivatePopupErreurFacebookFriends()
     {
         tempidRetourScreen = idRetourScreen;
-        idRetourScreen = 8;
         DesactivePopupAcceptDefi();
         DesactivePopupLancerDefi();
+        idRetourScreen = 8;
         if (!isDesactive)
         {
             isDesactive = true;
