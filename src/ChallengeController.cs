@@ -255,10 +255,10 @@ public class ChallengeController : MonoBehaviour
 		
 		WWW www = new WWW (urlChallengePost, form);
 		
-		StartCoroutine (WaitForRequestUpdateChallenge (www));
+		StartCoroutine (WaitForRequestUpdateChallenge (www, challenge));
 	}
 	
-	IEnumerator WaitForRequestUpdateChallenge (WWW www)
+	IEnumerator WaitForRequestUpdateChallenge (WWW www, Challenge challenge)
 	{
 		yield return www;
 		// check for errors
@@ -269,7 +269,7 @@ public class ChallengeController : MonoBehaviour
 				
 				
 			} else {
-				StartCoroutine (WaitForRequestUpdateChallenge (www));
+				UpdateChallenge (challenge);
 			}
 		}
 		
@@ -290,10 +290,10 @@ public class ChallengeController : MonoBehaviour
 		
 		WWW www = new WWW (urlChallengePost, form);
 		
-		StartCoroutine (WaitForRequestAcceptChallenge (www));
+		StartCoroutine (WaitForRequestAcceptChallenge (www, challenge));
 	}
 	
-	IEnumerator WaitForRequestAcceptChallenge (WWW www)
+	IEnumerator WaitForRequestAcceptChallenge (WWW www, Challenge challenge)
 	{
 		yield return www;
 		// check for errors
@@ -302,7 +302,7 @@ public class ChallengeController : MonoBehaviour
 			if (dataJson ["success"].AsBool == true) {
 				
 			} else {
-				StartCoroutine (WaitForRequestAcceptChallenge (www));
+				AcceptChallenge (challenge);
 			}
 		}
 		
@@ -323,10 +323,10 @@ public class ChallengeController : MonoBehaviour
 		
 		WWW www = new WWW (urlChallengePost, form);
 		
-		StartCoroutine (WaitForRequestViewChallenge (www));
+		StartCoroutine (WaitForRequestViewChallenge (www, challenge));
 	}
 	
-	IEnumerator WaitForRequestViewChallenge (WWW www)
+	IEnumerator WaitForRequestViewChallenge (WWW www, Challenge challenge)
 	{
 		yield return www;
 		// check for errors
@@ -337,7 +337,7 @@ public class ChallengeController : MonoBehaviour
 				}
 				
 			} else {
-				StartCoroutine (WaitForRequestViewChallenge (www));
+				ViewChallenge (challenge);
 			}
 		}
 		
