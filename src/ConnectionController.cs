@@ -208,8 +208,11 @@ public class ConnectionController : MonoBehaviour {
 				}
 
 				// The user sync runs only after a successful version reply. When success is false
-				// the chain stops here and StopLoading is never raised.
+				// it falls back as on a network error.
 				UserUpdate();
+			}else{
+				Connected = false;
+				CheckAll();
 			}
 		}else{
 			
@@ -401,6 +404,10 @@ public class ConnectionController : MonoBehaviour {
 
 					StopLoading();
                 }
+			}else{
+				// A refused push falls back as on a network error: the local user is loaded.
+				Connected = false;
+				CheckAll();
 			}
 		}else{
 			Connected = false;
@@ -522,8 +529,8 @@ public class ConnectionController : MonoBehaviour {
 		nodeUser["data"]["user"]["email"] = dataUser["email"].Value.ToString();
 		nodeUser["data"]["user"]["img_profile"] = dataUser["picture"]["data"]["url"].Value.ToString();
 
-        // The implicit string conversion writes the node as JSON text.
-        File.WriteAllText(urlPathFileUser, nodeUser);
+        // ToString writes the node as JSON text; the implicit string conversion gives only its value.
+        File.WriteAllText(urlPathFileUser, nodeUser.ToString());
 
 		StartCoroutine(WaitBeforeChangeUser());
 	}

@@ -115,11 +115,10 @@ namespace SimpleJSON
 			return s == null ? new JSONNode(Kind.Null, "") : new JSONNode(Kind.String, s);
 		}
 
-		// An object or array converts to its JSON text, any other node to its value.
+		// A node converts to its value: "" for an object or array.
 		public static implicit operator string(JSONNode d)
 		{
-			if (d is null) return null;
-			return d.kind == Kind.Object || d.kind == Kind.Array ? d.ToString() : d.Value;
+			return d is null ? null : d.Value;
 		}
 
 		// A missing node and a JSON null compare equal to null.
