@@ -77,11 +77,9 @@ public class Categorie{
 		writer.Write(price);
 		writer.WritePropertyName("quiz_list");
 		writer.WriteArrayStart();
-		// Each quiz's JSON is produced here but never written into writer, so the "quiz_list"
-		// array always comes out empty.
 		for ( int i=0; i<list_Quiz.Count; i++)
 		{
-			list_Quiz[i].ToJSON();
+			JsonMapper.ToObject(list_Quiz[i].ToJSON()).ToJson(writer);
 		}
 		writer.WriteArrayEnd();
 		writer.WriteObjectEnd();

@@ -753,7 +753,7 @@ public class Question  {
 		JWriter.WritePropertyName("answers");
 		JWriter.WriteArrayStart();
 		for ( int i = 0 ; i < this.answers.Count ; i ++){
-			this.answers[i].ToJSON();
+			JsonMapper.ToObject(this.answers[i].ToJSON()).ToJson(JWriter);
 		}
 		JWriter.WriteArrayEnd();
 		JWriter.WritePropertyName("has_image");
@@ -834,10 +834,9 @@ public class Quiz {
      public void fromJsonToObject (JSONNode jsonParsed){
      
      	Id = jsonParsed["id"].AsInt;
-     	// ToString() on a SimpleJSON node returns its JSON text, which for a string includes the
-     	// surrounding quotes; the question fields use .Value instead.
-     	description = jsonParsed["description"].ToString();
-     	title = jsonParsed["name"].ToString();
+     	// .Value gives the text without the quotes that ToString() keeps around a string.
+     	description = jsonParsed["description"].Value;
+     	title = jsonParsed["name"].Value;
         
         for(int i = 0; i < jsonParsed["questions"].Count;i++){
 			Question  question = new Question();
@@ -885,7 +884,7 @@ public class Quiz {
 		JWriter.WritePropertyName("questions");
 		JWriter.WriteArrayStart();
 		for ( int i = 0 ; i < this.questions.Count ; i ++){
-			this.questions[i].ToJSON();
+			JsonMapper.ToObject(this.questions[i].ToJSON()).ToJson(JWriter);
 		}
 		JWriter.WriteArrayEnd();
 		
