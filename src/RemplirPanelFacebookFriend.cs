@@ -41,7 +41,7 @@ public class RemplirPanelFacebookFriend : MonoBehaviour {
 		// fewer.
 		startIndex = stopIndex;
 
-		if( friendsList.Count >= stopIndex + 50 ){
+		if( friendsList.Count > stopIndex + 50 ){
 			stopIndex = startIndex + 50;
 
 			ButtonNext.SetActive(true);
@@ -55,10 +55,11 @@ public class RemplirPanelFacebookFriend : MonoBehaviour {
 		}
 
 
-		// Buttons are created only on the first fill; later calls reuse the list, so its size
-		// stays at the first page's count.
-		if( listcomponentFriends == null ||  listcomponentFriends.Count == 0){
+		// Buttons are created when there are fewer than the first page needs, in place of the old
+		// ones; otherwise they are reused and those past the page are hidden.
+		if( listcomponentFriends == null ||  listcomponentFriends.Count < stopIndex){
 
+			if( listcomponentFriends != null) foreach( GameObject oldButton in listcomponentFriends) Destroy( oldButton );
 			listcomponentFriends = new List<GameObject>();
 		
 			for (int i = startIndex ; i< stopIndex ; i++){
@@ -89,6 +90,9 @@ public class RemplirPanelFacebookFriend : MonoBehaviour {
 				listcomponentFriends[i].GetComponent<RemplirButtonFBFriend>().RemplirButton(friendsList[i] );
 
 			}
+			for (int i = stopIndex ; i< listcomponentFriends.Count ; i++){
+				listcomponentFriends[i].SetActive(false);
+			}
 
 		}
 
@@ -106,7 +110,7 @@ public class RemplirPanelFacebookFriend : MonoBehaviour {
 			pageID++;
 			startIndex = stopIndex;
 
-			if( friendsList.Count >= stopIndex + 50 ){
+			if( friendsList.Count > stopIndex + 50 ){
 				stopIndex = startIndex + 50;
 				
 				ButtonNext.SetActive(true);
