@@ -36,8 +36,8 @@ public class ButtonPasserAuResultChallenge : MonoBehaviour {
 	}
 
 	void Update () {
-		// GetKey stays true while held, so this fires every frame the back key is down.
-		if( Application.platform == RuntimePlatform.Android &&  Input.GetKey( KeyCode.Escape ) ) {
+		// GetKeyDown is true only in the frame the back key goes down, so a held key fires once.
+		if( Application.platform == RuntimePlatform.Android &&  Input.GetKeyDown( KeyCode.Escape ) ) {
 			HUDController.instance.ActivatePopupResultDefi(challenge, false);
 		}
 	}

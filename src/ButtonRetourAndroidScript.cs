@@ -33,7 +33,7 @@ public class ButtonRetourAndroidScript : MonoBehaviour {
 
 #if UNITY_ANDROID
 	void Update () {
-		if (Application.platform == RuntimePlatform.Android  && Input.GetKey(KeyCode.Escape)){
+		if (Application.platform == RuntimePlatform.Android  && Input.GetKeyDown(KeyCode.Escape)){
 				if(Chartboost.CBBinding.onBackPressed())
 					return;
 				HUDController.instance.RetourButton();

@@ -11,7 +11,7 @@ public class ButtonRetourChoixMode : MonoBehaviour {
 	
 	void Update()
 	{
-		if(Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+		if(Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
 		{
 			ControllerInterface.ActivateChoixMode();
 		}

@@ -73,7 +73,7 @@ namespace UnityEngine
 	// No key is ever down.
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key) { return false; }
+		public static bool GetKeyDown(KeyCode key) { return false; }
 	}
 
 	public class Texture : Object
@@ -85,13 +85,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-
-		public bool Resize(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-			return true;
-		}
 	}
 
 	public sealed class Shader : Object
