@@ -329,6 +329,12 @@ public class GUIController : MonoBehaviour
 
         BgScreen.SetActive(false);
 
+        PannelLoading.SetActive(false);
+        ScondaryCameraChoixCategorieBuy.SetActive(false);
+        panelCatBuy.SetActive(false);
+        FooterCatBuy.SetActive(false);
+        TopCatBuy.SetActive(false);
+
         // The flag is cleared before initProfile is called. A second menu visit therefore never
         // reloads categories or the profile.
         if (firstLaunche)
@@ -429,6 +435,11 @@ public class GUIController : MonoBehaviour
         pannelCommentjouerCredits.SetActive(false);
         PopupSound.SetActive(false);
 
+        ScondaryCameraChoixCategorieBuy.SetActive(false);
+        panelCatBuy.SetActive(false);
+        FooterCatBuy.SetActive(false);
+        TopCatBuy.SetActive(false);
+
         SecondaryCameraCommentjouerCredits.SetActive(false);
     }
 
@@ -509,6 +520,11 @@ public class GUIController : MonoBehaviour
         pannelGold.SetActive(false);
         topPannelGold.SetActive(false);
         footerPannelGold.SetActive(false);
+
+        ScondaryCameraChoixCategorieBuy.SetActive(false);
+        panelCatBuy.SetActive(false);
+        FooterCatBuy.SetActive(false);
+        TopCatBuy.SetActive(false);
 
         SecondaryCameraCommentjouerCredits.SetActive(false);
     }
@@ -661,10 +677,6 @@ public class GUIController : MonoBehaviour
     /// the given challenge. Bands are kept between calls and only refilled.
     /// </summary>
     public void ActivateChoixCategorie(bool isChallenge, Challenge challenge = null) {
-        // The try count is set to 10 every time this screen opens, before the labels and bands
-        // read it.
-        userMan.UserMan.Try = 10;
-
         LabelGoldCat.text = userMan.UserMan.Gold.ToString();
         LabelBonusCat.text = userMan.UserMan._NbrBonus.ToString();
         LabelScoreCat.text = userMan.UserMan._Score.ToString();
@@ -1039,7 +1051,7 @@ public class GUIController : MonoBehaviour
 
     /// <summary>
     /// Adds a UITexture to TextureObject that draws tex with an unlit transparent material. The
-    /// texture is resized to 35x35 before it is assigned.
+    /// widget is sized to 35x35; the texture keeps its pixels.
     /// </summary>
     private void AppliquerTexture(Texture2D tex, GameObject TextureObject)
     {
@@ -1047,9 +1059,10 @@ public class GUIController : MonoBehaviour
         // two widgets.
         UITexture widget = NGUITools.AddWidget<UITexture>(TextureObject);
         widget.material = new Material(Shader.Find("Unlit/Transparent Colored"));
-        tex.Resize(35, 35);
         widget.material.mainTexture = tex;
         widget.MakePixelPerfect();
+        widget.width = 35;
+        widget.height = 35;
     }
 
     /// <summary>
@@ -1141,8 +1154,7 @@ public class GUIController : MonoBehaviour
 
         BGMenuQuestion.SetActive(true);
 		
-		// Only this branch rebuilds the bands. In the other branch, bands from an earlier call are
-		// still in the list.
+		// Only this branch rebuilds the bands. The other branch destroys those of an earlier call.
 		if(thereIsChallenge){
 			SpriteAucunChallenge.SetActive(false);
 			rootDefiMulti.SetActive(true);
@@ -1151,6 +1163,8 @@ public class GUIController : MonoBehaviour
 		}
 		else{
 			SpriteAucunChallenge.SetActive(true);
+            foreach (GameObject bandDefi in BandChallengeList) Destroy(bandDefi);
+            BandChallengeList.Clear();
             ScondaryCameraDefiMulti.SetActive(true);
             rootDefiMulti.SetActive(true);
 		}

@@ -15,7 +15,10 @@ public class UIWidget : MonoBehaviour
 		set { if (material != null) material.mainTexture = value; }
 	}
 
-	// The engine sizes the widget to its texture here; nothing reads a widget's size, so none is kept.
+	public int width { get; set; }
+	public int height { get; set; }
+
+	// The engine sizes the widget to its texture here; nothing reads that size, so none is taken.
 	public void MakePixelPerfect() { }
 }
 
