@@ -475,8 +475,9 @@ public class QuizController : MonoBehaviour {
 
 
     /// <summary>
-    /// Finds a category by id and then a quiz by id inside it. If the quiz id is not found, an
-    /// empty Quiz is returned. Like GetQuiz, it also resets the state for the current quiz.
+    /// Finds a category by id and then a quiz by id inside it. If the quiz id is not found, a quiz
+    /// of the category is picked as GetQuiz does. Like GetQuiz, it also resets the state for the
+    /// current quiz.
     /// </summary>
     public Quiz GetSpecificQuiz(int cat_id,int id_Quiz)
     {
@@ -515,6 +516,10 @@ public class QuizController : MonoBehaviour {
                 quiz.fromJsonToObject(jsonData["data"]["categories"][indexQuiz]["quiz_list"][i]);
                 break;
             }
+        }
+        if (quiz.Id == -1)
+        {
+            quiz = GetQuiz(cat_id);
         }
         return quiz;
     }

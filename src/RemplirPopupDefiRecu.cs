@@ -18,6 +18,13 @@ public class RemplirPopupDefiRecu : MonoBehaviour {
 
 	private UserManager UserMan;
 
+	// The picture the popup shows for a friend without one.
+	private Texture defaultPic;
+
+	void Awake(){
+		defaultPic = picUserFriend.mainTexture;
+	}
+
 	public void RemplirPopup( Challenge challenge){
 
 		UserMan = GameObject.FindGameObjectWithTag("UserManager").GetComponent<UserManager>();
@@ -30,6 +37,8 @@ public class RemplirPopupDefiRecu : MonoBehaviour {
 
 		if( friendInfo.LinkImage != string.Empty){
 			StartCoroutine(FillPic(friendInfo.LinkImage));
+		} else {
+			picUserFriend.mainTexture = defaultPic;
 		}
 
 		LabelMise.text = challenge.Bid + " pièces";

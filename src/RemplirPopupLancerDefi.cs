@@ -31,6 +31,13 @@ public class RemplirPopupLancerDefi : MonoBehaviour {
 	private UserManager UserMan;
 	private List<ListCat> listCat;
 
+	// The picture the popup shows for a friend without one.
+	private Texture defaultPic;
+
+	void Awake(){
+		defaultPic = picUserFriend.mainTexture;
+	}
+
 	public void RemplirPopup( Challenge challenge){
 
 		// A copy is edited so the caller's challenge keeps its category and bid until
@@ -53,6 +60,8 @@ public class RemplirPopupLancerDefi : MonoBehaviour {
 
 		if( friendInfo.LinkImage != string.Empty){
 			StartCoroutine(FillPic(friendInfo.LinkImage));
+		} else {
+			picUserFriend.mainTexture = defaultPic;
 		}
 		
 		

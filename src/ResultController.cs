@@ -216,8 +216,8 @@ public class ResultController : MonoBehaviour
 			StartCoroutine(YieldTextureAppliquer(ActualChallenge.UserPic(idUser),pickHandlerChallenged));
 			StartCoroutine(YieldTextureAppliquer(ActualChallenge.FriendsPic(idUser),pickHandlerChallenger));
 			
-			// A side shows Win only when it has the higher score and that score is above zero. At
-			// 0 to 0 both sides show "Loose".
+			// The challenged side wins a tie, as in the challenge result popup. A side shows Win
+			// only with a score above zero, so at 0 to 0 both sides show "Loose".
 			if(ActualChallenge.ScoreFriends(idUser) > scoreUser){
 				
 				if(ActualChallenge.ScoreFriends(idUser) > 0){
