@@ -101,6 +101,50 @@ public class ChallengeTests
 	}
 
 	[Fact]
+	public void TheFriendsListRefillsAndTheBackKeyClosesItsPopups()
+	{
+		using var t = TestGame.Start(seed: "{\"challenges\":[" + Defi(1, "fb-moi", "fb-2", 100, 0, "pending") + "]}");
+		void Friends(int n, string picture = "") => System.IO.File.WriteAllText(System.IO.Path.Combine(t.Dir, "account.json"), TestGame.Account.Replace(
+			"{\"id\":\"fb-ami\",\"name\":\"Ami Test\",\"picture\":\"\"}", string.Join(",", Enumerable.Range(0, n).Select(i =>
+			"{\"id\":\"fb-" + i + "\",\"name\":\"Ami " + i + "\",\"picture\":\"" + (i == 0 ? picture : "") + "\"}"))));
+		void Reopen(int n)
+		{
+			Friends(n);
+			t.Click("ButtonBackToHome");
+			t.Click("ButtonFacebook"); // signs in again: the account file is read anew
+			OpenChallengeList(t);
+			t.Click("ButtonChallengeMoreFriends");
+			t.Loaded();
+		}
+		void Back() { HUDController.instance.RetourButton(); t.Game.RunFor(0.5f); } // the Android back key
+		Friends(3, t.Server.BaseUrl + "/placeholder.png");
+		OpenChallengeList(t);
+		t.Click("ButtonChallengeMoreFriends");
+		Back();
+		Assert.False(t.Shows("PopupErreurDefi"));
+		t.Click("ButtonChallengeMoreFriends");
+		t.Click("ButtonConnectThenRetrieveFriends");
+		t.Loaded();
+		var launch = t.Game.Get<RemplirPopupLancerDefi>();
+		t.Click("_friend 0");
+		Assert.NotNull(launch.picUserFriend.mainTexture);
+		Back();
+		Assert.False(t.Shows("PopupLancerDefi"));
+		t.Click("_friend 1");
+		Assert.Null(launch.picUserFriend.mainTexture);
+		Back();
+		t.Click("_friend 2"); // a challenge already runs with this friend
+		Assert.True(t.Shows("PopupErreurDefi"));
+		Back();
+		Assert.False(t.Shows("PopupErreurDefi"));
+		Reopen(60);
+		Assert.True(t.Shows("_friend 49") && t.Shows("ButtonNext"));
+		Reopen(2);
+		Assert.True(t.Shows("_friend 1"));
+		Assert.False(t.Shows("_friend 2"));
+	}
+
+	[Fact]
 	public void TheListByStatusAReceivedChallengeItsResultAndTheChallengersView()
 	{
 		string seed = "{\"challenges\":[" + Defi(1, "fb-ami", "fb-moi", 0, 0, "pending")
@@ -138,6 +182,18 @@ public class ChallengeTests
 		// challenge back from a done row
 		t.Click(Row("fb-quatre"));
 		Assert.Equal("fb-quatre", t.Text("PopupLancerDefi/nomJoueur"));
+	}
+
+	[Fact]
+	public void AReceivedChallengeWhoseQuizIsNotInTheBankPlaysAQuizOfItsCategory()
+	{
+		string seed = "{\"challenges\":[" + Defi(1, "fb-ami", "fb-moi", 0, 0, "pending").Replace("\"quiz_id\":2", "\"quiz_id\":99") + "]}";
+		using var t = TestGame.Start(seed: seed, prepare: d => TestGame.Tied(d));
+		OpenChallengeList(t);
+		t.Click("ButtonDefi");
+		t.Click("PopupAcceptDefi/ButtonAccepter");
+		t.Loaded();
+		Assert.StartsWith("QUIZ : Histoire", t.Text("labelQuizDescription"));
 	}
 
 	[Fact]

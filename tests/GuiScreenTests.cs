@@ -36,7 +36,7 @@ public class GuiScreenTests
 		}
 		t.Click("ButtonRetourChoixMode");
 		t.Click("ButtonSoloMode");
-		Assert.Equal("10", t.Text("rootChoixCategorie/LabelTry"));
+		Assert.Equal("5", t.Text("rootChoixCategorie/LabelTry"));
 		Assert.Equal(t.Game.Get<UserManager>().UserCat.Count, t.Game.FindAll("PannelCategorie/PrefabCategorie(Clone)").Count());
 		t.Click("PrefabCategorie(Clone)#1");
 		Assert.True(t.Shows("panelQuestions/AnswerA"));
@@ -62,6 +62,9 @@ public class GuiScreenTests
 		Assert.Equal("Cinéma", Assert.Single(user._ListCategorie_Owned).Name);
 		Assert.Equal("45", t.Text("LabelGoldBuyCat"));
 		Assert.Equal("Sport", Assert.Single(t.Game.FindAll("panelCatBuy/prefabCatBuy(Clone)/labelName")).GetComponent<UILabel>().text);
+		t.Click("FooterCatBuy/ButtonBackToMenu");
+		Assert.True(t.Shows("rootMenuGeneral"));
+		Assert.False(t.Shows("panelCatBuy") || t.Shows("FooterCatBuy"));
 	}
 
 	[Fact]
@@ -84,6 +87,9 @@ public class GuiScreenTests
 		t.Game.RunFor(2);
 		Assert.Equal(120, t.Game.Get<UserManager>().UserMan.Gold);
 		Assert.Equal("viewed", challenges.challenges.Single(c => c.IdChallenge == 7).Status);
+		t.Game.Get<GUIController>().ActivateDefiMulti(false); // a later list with none: the old bands go
+		t.Game.RunFor(0.1f);
+		Assert.False(t.Shows("PrefabChallenge(Clone)"));
 	}
 
 	[Fact]

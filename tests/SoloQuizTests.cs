@@ -35,6 +35,8 @@ public class SoloQuizTests
 		Assert.Equal(new[] { "100", "3", "0", "5" }, new[] { "LabelGold", "LabelBonus", "LabelScore", "LabelTry" }.Select(l => t.Text("panelListtCatTop/" + l)));
 		int ads = Game.Log.Count(l => l == "Chartboost showInterstitial: end_game_placement");
 		t.Click("Cat02"); // "Capitales et pays": B C A D C
+		Assert.True(t.Game.RunUntil(() => Clickable(t, "AnswerB"), 10));
+		Assert.Equal("QUIZ : Capitales et pays", t.Text("labelQuizDescription"));
 		Answer(t, 'B');
 		Assert.Equal("1.00", t.Text("labelTimer"));
 		Answer(t, 'C');
@@ -78,6 +80,11 @@ public class SoloQuizTests
 		t.Click("ButtonLancerSoloMode");
 		Assert.Equal("Pas assez de partie", t.Text("PopupErreurDefi/labelTitrePopup"));
 		Assert.False(t.Shows("Cat01"));
+		// its way to the tries: the popup closes and the buttons of the next popup's screen are blocked again
+		t.Click("ButtonAchatTry");
+		t.Click("panelTry/Pack1");
+		Assert.True(t.Shows("ContainerPermissionToBuy/ButtonAcceptBuy"));
+		Assert.False(Clickable(t, "panelTry/Pack2"));
 	}
 
 	[Fact]

@@ -1,5 +1,9 @@
 // Jobs 1 and 2: start-up and the main menu's navigation.
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 public class StartTests
@@ -21,6 +25,33 @@ public class StartTests
 		Assert.True(t.Shows("PanelMenu/ButtonJouer"));
 		Assert.Equal(1, SimpleJSON.JSON.Parse(t.DataFile("bdq.txt"))["data"]["version"].AsInt);
 		Assert.Equal(3, t.Game.Get<UserManager>().UserMan._NbrBonus);
+	}
+
+	[Fact]
+	public void AServerThatRefusesTheVersionOrThePushStillLeadsToTheMenuWithTheLocalUser()
+	{
+		foreach (bool versionAnswered in new[] { false, true }) {
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			using var refuser = new HttpListener();
+			refuser.Prefixes.Add(url + "/");
+			refuser.Start();
+			Task.Run(() => {
+				while (true) {
+					HttpListenerContext c;
+					try { c = refuser.GetContext(); } catch (HttpListenerException) { return; } catch (System.ObjectDisposedException) { return; }
+					string answer = versionAnswered && c.Request.Url.AbsolutePath.EndsWith("categories/update")
+						? "{\"success\":true,\"data\":{\"version\":1}}" : "{\"success\":false}";
+					c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer));
+					c.Response.Close();
+				}
+			});
+			using var t = TestGame.Start(server: false, serverUrl: url, prepare: d => TestGame.Tied(d, gold: 321));
+			Assert.True(t.Shows("PanelMenu/ButtonJouer"));
+			Assert.Equal(321, t.Game.Get<UserManager>().UserMan.Gold);
+		}
 	}
 
 	[Fact]

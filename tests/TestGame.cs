@@ -21,9 +21,9 @@ public sealed class TestGame : IDisposable
 	public static string BundledBank => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Quiz.txt"));
 
 	/// server: start the server stand-in; bank: its question bank (default the bundled one); seed: its players and
-	/// challenges; prepare: runs on the data folder before the game starts.
+	/// challenges; prepare: runs on the data folder before the game starts; serverUrl: another server, without the stand-in.
 	public static TestGame Start(bool server = true, string bank = null, string seed = null, string account = Account,
-		Action<string> prepare = null)
+		Action<string> prepare = null, string serverUrl = null)
 	{
 		var t = new TestGame();
 		Directory.CreateDirectory(t.Data);
@@ -36,7 +36,7 @@ public sealed class TestGame : IDisposable
 			t.Server.Start();
 		}
 		prepare?.Invoke(t.Data);
-		t.Game = Game.Start(new GameOptions { ServerUrl = t.Server?.BaseUrl, DataDir = t.Data,
+		t.Game = Game.Start(new GameOptions { ServerUrl = t.Server?.BaseUrl ?? serverUrl, DataDir = t.Data,
 			FacebookFile = Path.Combine(t.Dir, "account.json") });
 		return t;
 	}
