@@ -504,7 +504,7 @@ public class ConnectionController : MonoBehaviour {
 			JSONNode dataResponseJson = JSON.Parse(www.text);
 
 			// An empty or unparsable reply counts the same as having no connection.
-			if(dataResponseJson.Count > 0){
+			if(dataResponseJson != null && dataResponseJson.Count > 0){
 				GameObject.FindGameObjectWithTag("LeaderBoardController").GetComponent<LeaderBoardController>().SaveLeaderboard(dataResponseJson,isClassementGeneral);
 			}else{
 				GameObject.FindGameObjectWithTag("LeaderBoardController").GetComponent<LeaderBoardController>().NoConnexion(isClassementGeneral);

@@ -35,20 +35,17 @@ public class FriendsController : MonoBehaviour{
 		if(hasFriendList == true){
 			HUDController.instance.ActivatePanelLoadingScene(3);
 
-			// The list is rebuilt only when the friend count changes. A reply with the same count
-			// but different friends keeps the old entries.
-			if(listFriend.Count != jsonText["friends"]["data"].Count){
-				listFriend.Clear();
+			// The list is rebuilt from every reply.
+			listFriend.Clear();
 
-				for(int i = 0; i < jsonText["friends"]["data"].Count;i++){
-					InfoFriendChallenge newFriend = new InfoFriendChallenge();
-					newFriend.Name = jsonText["friends"]["data"][i]["name"].Value.ToString();
-					newFriend.Id = jsonText["friends"]["data"][i]["id"].Value.ToString();
-					newFriend.LinkImage = jsonText["friends"]["data"][i]["picture"]["data"]["url"].Value.ToString();
-					newFriend.Plateform = "facebook";
+			for(int i = 0; i < jsonText["friends"]["data"].Count;i++){
+				InfoFriendChallenge newFriend = new InfoFriendChallenge();
+				newFriend.Name = jsonText["friends"]["data"][i]["name"].Value.ToString();
+				newFriend.Id = jsonText["friends"]["data"][i]["id"].Value.ToString();
+				newFriend.LinkImage = jsonText["friends"]["data"][i]["picture"]["data"]["url"].Value.ToString();
+				newFriend.Plateform = "facebook";
 
-					listFriend.Add(new InfoFriendChallenge(newFriend));
-				}
+				listFriend.Add(new InfoFriendChallenge(newFriend));
 			}
 			
 			HUDController.instance.ActivatePanelFacebookFriends(listFriend);

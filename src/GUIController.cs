@@ -830,6 +830,8 @@ public class GUIController : MonoBehaviour
         ActivateLoadingScene();
 
         BGMenuQuestion.SetActive(false);
+        BGMenuPrincipal.SetActive(false);
+        BGResultDefi.SetActive(false);
 
         rootMenuGeneral.SetActive(false);
 		rootChoixMode.SetActive(false);
@@ -1074,6 +1076,7 @@ public class GUIController : MonoBehaviour
         WWW www = new WWW(linkPicture);
         // Waits until the WWW request finishes, whether it succeeds or fails.
         yield return www;
+        if (www.error != null) yield break;
 
         Texture2D tex = www.texture;
         AppliquerTexture(tex, TextureObject);

@@ -258,7 +258,7 @@ public class QuizController : MonoBehaviour {
 
     /// <summary>
     /// Formats a number of seconds as mm:ss, or h:mm:ss when there are hours. For example, 75
-    /// seconds gives 01:15. Rounding can give 60 seconds, so 59.6 seconds shows as 00:60.
+    /// seconds gives 01:15. The whole time is rounded first, so 59.6 seconds shows as 01:00.
     /// </summary>
     public string FormatTime(float _time)
     {
@@ -267,7 +267,7 @@ public class QuizController : MonoBehaviour {
         int heures = 0;
         string str;
 
-        secondes = Mathf.RoundToInt(_time % 60);
+        secondes = Mathf.RoundToInt(_time) % 60;
         minutes = Mathf.RoundToInt((_time - secondes) / 60f);
 
         if (minutes >= 60)

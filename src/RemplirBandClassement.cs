@@ -29,6 +29,7 @@ public class RemplirBandClassement : MonoBehaviour {
 			WWW www = new WWW(url);
 			
             yield return www;
+			if (www.error != null) yield break;
 			
 			// Set the retrieved image as the player's picture in the band
 			texturePicUser.mainTexture = www.texture;

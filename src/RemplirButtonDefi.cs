@@ -42,6 +42,7 @@ public class RemplirButtonDefi : MonoBehaviour {
 
 		WWW www = new WWW(url);
 		yield return www;
+		if (www.error != null) yield break;
 		texturePicUser.mainTexture = www.texture;
 
 

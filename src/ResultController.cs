@@ -292,10 +292,9 @@ public class ResultController : MonoBehaviour
 		int seconds = 0;
 		
 
-		 // Seconds are rounded up, so 59.2 gives 60 and the result shows "60" instead of rolling
-		 // over to the next minute. For example, 125.5 gives 6 seconds and 2 minutes, shown as
-		 // "02:06".
-		 seconds = Mathf.CeilToInt(_time % 60);
+		 // The whole time is rounded up first, so 59.2 rolls over to "01:00". For example, 125.5
+		 // gives 6 seconds and 2 minutes, shown as "02:06".
+		 seconds = Mathf.CeilToInt(_time) % 60;
 		minutes = Mathf.RoundToInt((_time - seconds) / 60);
 		// Hours only appear once minutes reach 60; below that the format is mm:ss.
 		if(minutes >= 60)
@@ -343,10 +342,11 @@ public class ResultController : MonoBehaviour
 	//Fonction coroutine pour récupérer la texture à partir d'un lien et ensuite l'appliquer sur la sprite 
 	IEnumerator YieldTextureAppliquer(string linkPicture, GameObject TextureObject)
 	{
-		// The coroutine waits for the download to finish, then applies whatever texture WWW
-		// returns.
+		// The coroutine waits for the download to finish, then applies its texture unless it
+		// failed.
 		WWW www = new WWW(linkPicture);
         yield return www;
+		if (www.error != null) yield break;
 
         Texture2D tex = www.texture;
 		

@@ -161,8 +161,8 @@ public class UserManager : MonoBehaviour {
                 goldBDD = profileUser.StatsChallenge.Find(o => o.IdCat == idCat).Gold * profileUser.StatsChallenge.Find(o => o.IdCat == idCat).NbrPaties + gold;
 
                 profileUser.StatsChallenge.Find(o => o.IdCat == idCat).NbrPaties = profileUser.StatsChallenge.Find(o => o.IdCat == idCat).NbrPaties + 1;
-                profileUser.StatsChallenge.Find(o => o.IdCat == idCat).Score = Mathf.CeilToInt(scoreBDD / profileUser.StatsChallenge.Find(o => o.IdCat == idCat).NbrPaties);
-                profileUser.StatsChallenge.Find(o => o.IdCat == idCat).Gold = Mathf.CeilToInt(goldBDD / profileUser.StatsChallenge.Find(o => o.IdCat == idCat).NbrPaties);
+                profileUser.StatsChallenge.Find(o => o.IdCat == idCat).Score = Mathf.CeilToInt((float)scoreBDD / profileUser.StatsChallenge.Find(o => o.IdCat == idCat).NbrPaties);
+                profileUser.StatsChallenge.Find(o => o.IdCat == idCat).Gold = Mathf.CeilToInt((float)goldBDD / profileUser.StatsChallenge.Find(o => o.IdCat == idCat).NbrPaties);
             }
             else
             {
@@ -192,8 +192,8 @@ public class UserManager : MonoBehaviour {
                 goldBDD = profileUser.StatsSolo.Find(o => o.IdCat == idCat).Gold * profileUser.StatsSolo.Find(o => o.IdCat == idCat).NbrPaties + gold;
 
                 profileUser.StatsSolo.Find(o => o.IdCat == idCat).NbrPaties = profileUser.StatsSolo.Find(o => o.IdCat == idCat).NbrPaties + 1;
-                profileUser.StatsSolo.Find(o => o.IdCat == idCat).Score = Mathf.CeilToInt(scoreBDD / profileUser.StatsSolo.Find(o => o.IdCat == idCat).NbrPaties);
-                profileUser.StatsSolo.Find(o => o.IdCat == idCat).Gold = Mathf.CeilToInt(goldBDD / profileUser.StatsSolo.Find(o => o.IdCat == idCat).NbrPaties);
+                profileUser.StatsSolo.Find(o => o.IdCat == idCat).Score = Mathf.CeilToInt((float)scoreBDD / profileUser.StatsSolo.Find(o => o.IdCat == idCat).NbrPaties);
+                profileUser.StatsSolo.Find(o => o.IdCat == idCat).Gold = Mathf.CeilToInt((float)goldBDD / profileUser.StatsSolo.Find(o => o.IdCat == idCat).NbrPaties);
             }
             else
             {

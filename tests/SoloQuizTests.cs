@@ -138,7 +138,7 @@ public class SoloQuizTests
 		Assert.Equal(650, um.GetCatScore(1, false));
 		Assert.Equal(650, um.GetGeneralScore()); // no challenge score yet: the solo score alone
 		um.saveScoreInfoInProfile(1, 802, 0, false);
-		Assert.Equal(700, um.GetCatScore(1, false)); // 2102 / 3 truncated
+		Assert.Equal(701, um.GetCatScore(1, false)); // 2102 / 3 rounded up
 		Assert.Equal(3, um.profileUser.StatsSolo[0].NbrPaties);
 		um.saveScoreInfoInProfile(2, 1001, 0, false);
 		Assert.Equal(851, um.profileUser.ScoreSolo); // plain average of the categories, rounded up
