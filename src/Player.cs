@@ -182,14 +182,11 @@ public class ListCat  {
 		this.price = -1;
 		this.index = -1;
 	}
-	/// <summary>
-	/// The int casts do not convert anything; the fields are already int.
-	/// </summary>
 	public ListCat (ListCat cat) {
-		this.id = (int)cat.Id;
-		this.score = (int)cat.Score;
+		this.id = cat.Id;
+		this.score = cat.Score;
 		this.name = cat.Name;
-		this.price = (int)cat.price;
+		this.price = cat.price;
 		this.index = cat.index;
 	}
 	public ListCat (int _id , int _score , string _name,int _price , int _index){
@@ -276,18 +273,18 @@ public class ListChallenge {
 	/// the source.
 	/// </summary>
 	public ListChallenge(ListChallenge listChal ){
-		this.idChallenge = (int ) listChal.IdChallenge;
-		this.idDefi = (int ) listChal.IdDefi;
-		this.idCat = (int ) listChal.IdCat;
-		this.idQuiz = (int ) listChal.IdQuiz;
+		this.idChallenge = listChal.IdChallenge;
+		this.idDefi = listChal.IdDefi;
+		this.idCat = listChal.IdCat;
+		this.idQuiz = listChal.IdQuiz;
 		this.friend_name = listChal.Friend_name;
 		this.plateform = listChal.Plateform;
-		this.challenger = (bool ) listChal.Challenger;
-		this.friend_wins = (int ) listChal.Friend_wins;
-		this.friend_Score = (int ) listChal.Friend_Score;
-		this.user_Score = (int ) listChal.User_Score;
-		this.status = (string ) listChal.Status;
-        this.bid = (int ) listChal.Bid;
+		this.challenger = listChal.Challenger;
+		this.friend_wins = listChal.Friend_wins;
+		this.friend_Score = listChal.Friend_Score;
+		this.user_Score = listChal.User_Score;
+		this.status = listChal.Status;
+        this.bid = listChal.Bid;
 
 	}
 	
@@ -393,9 +390,9 @@ public class PackItemConfig
 
     public PackItemConfig(PackItemConfig packItem)
     {
-        this.name = (string)packItem.name;
-        this.valuePack = (int)packItem.valuePack;
-        this.price = (float)packItem.Price;
+        this.name = packItem.name;
+        this.valuePack = packItem.valuePack;
+        this.price = packItem.Price;
 
     }
 
