@@ -6,7 +6,7 @@ public class BonusController : MonoBehaviour
 	private UserManager userMan;
 	public QuizController quizController;
 	public GameObject[] Answer;
-	private int id;
+	private int indexWrongAnswer;
 	private int[] wrongAnswerId = new int[3];
 	private bool StillLoading;
 	
@@ -82,9 +82,9 @@ public class BonusController : MonoBehaviour
 		}
 		labelBonusTOP.text = userMan.UserMan._NbrBonus.ToString ();
 		
-		id = Random.Range (0, 2);
+		indexWrongAnswer = Random.Range (0, 2);
 		
-		Answer [wrongAnswerId [id]].SetActive (false);
+		Answer [wrongAnswerId [indexWrongAnswer]].SetActive (false);
 		
 	}
 }

@@ -7,7 +7,7 @@ public class ButtonCloseSeeResult : MonoBehaviour {
 	bool success;
 
 	UserManager userManagerScript;
-	private GUIController hudController;
+	private GUIController guiController;
 
 	private ChallengeController challengeScript;
 
@@ -19,9 +19,9 @@ public class ButtonCloseSeeResult : MonoBehaviour {
 			userManagerScript = GameObject.FindGameObjectWithTag("UserManager").GetComponent<UserManager>();
 		}
 		
-		if (hudController == null)
+		if (guiController == null)
 		{
-			hudController = GameObject.FindGameObjectWithTag("GUIController").GetComponent<GUIController>();
+			guiController = GameObject.FindGameObjectWithTag("GUIController").GetComponent<GUIController>();
 		}
 
 		if (challengeScript == null)
@@ -41,6 +41,6 @@ public class ButtonCloseSeeResult : MonoBehaviour {
 
 		challengeScript.ViewChallenge(actualChallenge);
 					
-		hudController.AskForChallenge();
+		guiController.AskForChallenge();
 	}
 }

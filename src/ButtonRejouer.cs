@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ButtonRejouer : MonoBehaviour
 {
-	private int idCurrentId;
+	private int idCurrentCat;
 	private QuizController quizScript;
 	// Use this for initialization
 	void Start ()
@@ -12,7 +12,7 @@ public class ButtonRejouer : MonoBehaviour
 
 	public void setButton (int idCat)
 	{
-		this.idCurrentId = idCat;
+		this.idCurrentCat = idCat;
 
 	}
 
@@ -49,7 +49,7 @@ public class ButtonRejouer : MonoBehaviour
 
 	void OnClick ()
 	{
-		quizScript.StartQuiz (idCurrentId);
+		quizScript.StartQuiz (idCurrentCat);
 
 	}
 }

@@ -227,9 +227,9 @@ public class ChallengeController : MonoBehaviour
 	
 	public void sendResult (Challenge challenge)
 	{
-		bool isYouUser1 = challenge.isUserChallenger (userManScript.UserMan.retrievePlatformID (challenge.Plateform));
+		bool isYouChallenger = challenge.isUserChallenger (userManScript.UserMan.retrievePlatformID (challenge.Plateform));
 		
-		if (isYouUser1) {
+		if (isYouChallenger) {
 			challenge.Status = "pending";
 			UpdateChallenge (challenge);
 		} else {

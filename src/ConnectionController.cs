@@ -328,12 +328,12 @@ public class ConnectionController : MonoBehaviour {
 		User userBeingPlayed = new User();
 
 
-		string dataInFile2 = string.Empty;
+		string dataInFileQuiz = string.Empty;
 
-		dataInFile2 = File.ReadAllText(Application.persistentDataPath + "/bdq.txt");
+		dataInFileQuiz = File.ReadAllText(Application.persistentDataPath + "/bdq.txt");
 
 		// The user is rebuilt from both files, since RetrieveInfo also takes the quiz file text.
-		userBeingPlayed.RetrieveInfo(dataFileJson["data"]["user"],dataInFile2);
+		userBeingPlayed.RetrieveInfo(dataFileJson["data"]["user"],dataInFileQuiz);
 
 		if(userBeingPlayed._Id_fb != string.Empty){
 			var param = new Dictionary<string, string>();

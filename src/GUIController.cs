@@ -1117,27 +1117,27 @@ public class GUIController : MonoBehaviour
                     // Every shown challenge id is appended here on every call, so the same id can
                     // appear more than once.
                     idExistingDefi.Add(temporaryChallenges[i].IdChallenge);
-                    GameObject challenge = Instantiate(PrefabChallenge, PannelChallenge.transform.position, Quaternion.identity) as GameObject;
-                    challenge.transform.parent = this.PannelChallenge.transform;
-                    challenge.transform.localPosition = Vector3.zero;
+                    GameObject challengeObject = Instantiate(PrefabChallenge, PannelChallenge.transform.position, Quaternion.identity) as GameObject;
+                    challengeObject.transform.parent = this.PannelChallenge.transform;
+                    challengeObject.transform.localPosition = Vector3.zero;
 
                     // All sprites in the band are moved to z = -300 while keeping their x and y.
                     // This depth is set here and not in the prefab.
-                    UISprite[] childrenSprite = challenge.GetComponentsInChildren<UISprite>();
+                    UISprite[] childrenSprite = challengeObject.GetComponentsInChildren<UISprite>();
                     foreach (UISprite child in childrenSprite)
                     {
                         child.gameObject.transform.localPosition = new Vector3(child.gameObject.transform.localPosition.x, child.gameObject.transform.localPosition.y, -300);
                     }
 
                     // Ties the band to the challenge list's drag camera so it can scroll.
-                    challenge.GetComponent<UIDragCamera>().draggableCamera = this.ScondaryCameraDefiMulti.GetComponent<UIDraggableCamera>();
-                    challenge.transform.localScale = new Vector3(1f, 1f, 0f); 
+                    challengeObject.GetComponent<UIDragCamera>().draggableCamera = this.ScondaryCameraDefiMulti.GetComponent<UIDraggableCamera>();
+                    challengeObject.transform.localScale = new Vector3(1f, 1f, 0f); 
 
                     // The band gets the user's id for the challenge's own platform and the user's
                     // win count.
-                    challenge.GetComponent<FillChallengeBand>().FillBand(temporaryChallenges[i], userMan.UserMan.retrievePlatformID(temporaryChallenges[i].Plateform), userMan.UserMan._Wins);
+                    challengeObject.GetComponent<FillChallengeBand>().FillBand(temporaryChallenges[i], userMan.UserMan.retrievePlatformID(temporaryChallenges[i].Plateform), userMan.UserMan._Wins);
 
-                    BandChallengeList.Add(challenge);
+                    BandChallengeList.Add(challengeObject);
                 }
             }
 		}

@@ -491,7 +491,7 @@ public class QuizController : MonoBehaviour {
         //Ici on cherche le quiz qui doit être jouer,
 
         //si la database contient plusieurs catégories avec des id inconnu a l'avance
-        int indexQuiz = -1; // permet de mettre le compteur si ya pas de catégorie correspondante
+        int indexCategorie = -1; // permet de mettre le compteur si ya pas de catégorie correspondante
         JSONNode jsonData = JSON.Parse(dataInFile); //json data
         {
             int sizeParam = jsonData["data"]["categories"].Count;
@@ -499,21 +499,21 @@ public class QuizController : MonoBehaviour {
             {
                 if (jsonData["data"]["categories"][i]["id"].AsInt == cat_id)
                 {
-                    indexQuiz = i;
+                    indexCategorie = i;
                     break;
                 }
             }
         }
         //ICI on recupère la liste des quiz de la catégorie
         int sizeQuiz = 0;
-        // If no category matches, indexQuiz stays -1 and the lookup is done with that index.
-        sizeQuiz = jsonData["data"]["categories"][indexQuiz]["quiz_list"].Count;
+        // If no category matches, indexCategorie stays -1 and the lookup is done with that index.
+        sizeQuiz = jsonData["data"]["categories"][indexCategorie]["quiz_list"].Count;
 
         for (int i = 0; i < sizeQuiz; i += 1)
         {
-            if (jsonData["data"]["categories"][indexQuiz]["quiz_list"][i]["id"].AsInt == id_Quiz)
+            if (jsonData["data"]["categories"][indexCategorie]["quiz_list"][i]["id"].AsInt == id_Quiz)
             {
-                quiz.fromJsonToObject(jsonData["data"]["categories"][indexQuiz]["quiz_list"][i]);
+                quiz.fromJsonToObject(jsonData["data"]["categories"][indexCategorie]["quiz_list"][i]);
                 break;
             }
         }
@@ -538,7 +538,7 @@ public class QuizController : MonoBehaviour {
         //Ici on cherche le quiz qui doit être jouer,
 
         //si la database contient plusieurs catégories avec des id inconnu a l'avance
-        int indexQuiz = -1; // permet de mettre le compteur si ya pas de catégorie correspondante
+        int indexCategorie = -1; // permet de mettre le compteur si ya pas de catégorie correspondante
         JSONNode jsonData = JSON.Parse(dataInFile); //json data
         {
             int sizeParam = jsonData["data"]["categories"].Count;
@@ -546,17 +546,17 @@ public class QuizController : MonoBehaviour {
             {
                 if (int.Parse(jsonData["data"]["categories"][i]["id"].Value.ToString()) == cat_id)
                 {
-                    indexQuiz = i;
+                    indexCategorie = i;
                     break;
                 }
             }
         }
         //ICI on recupère la liste des quiz de la catégorie
-        int sizeQuiz = 0;
+        int indexRandomQuiz = 0;
         // Random.Range with int arguments excludes the upper bound, so the index is always within
         // the category's quiz_list.
-        sizeQuiz = UnityEngine.Random.Range(0, jsonData["data"]["categories"][indexQuiz]["quiz_list"].Count);
-        quiz.fromJsonToObject(jsonData["data"]["categories"][indexQuiz]["quiz_list"][sizeQuiz]);
+        indexRandomQuiz = UnityEngine.Random.Range(0, jsonData["data"]["categories"][indexCategorie]["quiz_list"].Count);
+        quiz.fromJsonToObject(jsonData["data"]["categories"][indexCategorie]["quiz_list"][indexRandomQuiz]);
 
         return quiz;
     }

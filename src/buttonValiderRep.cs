@@ -6,7 +6,7 @@ public class buttonValiderRep : MonoBehaviour {
 	public event EventQuiz DidAnswer;
 	public int idAnswer;
 	bool canAnswer;
-	int valep;
+	int nbrClicks;
 	Question quest;
 
 
@@ -33,12 +33,12 @@ public class buttonValiderRep : MonoBehaviour {
 	}
 
 	void Start () {
-		valep = 0;
+		nbrClicks = 0;
 	}
 	
 	void OnClick()
 	{
-		valep++;
+		nbrClicks++;
 		resetAnswer();
 		QuizControllerScript.SavePlayerAnswer(quest,idAnswer);
 		QuizControllerScript.FireEventAnswer();
