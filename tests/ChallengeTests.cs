@@ -1,4 +1,4 @@
-// Jobs 5, 6 and 7: Facebook login, challenging a friend, the challenge list and a received challenge;
+// Facebook login, challenging a friend, the challenge list and a received challenge;
 // then the rules they rest on (Challenge's sides, the result popup's winner, the bet).
 using System.Collections.Generic;
 using System.Linq;
@@ -78,7 +78,7 @@ public class ChallengeTests
 		Assert.Equal("Ami 1", t.Text("_friend 1/labelName"));
 		t.Click("_friend 1");
 		Assert.Equal("Ami 1", t.Text("PopupLancerDefi/nomJoueur"));
-		Assert.Contains("Flurry CHALLENGED_FRIEND ", Game.Log); // job 14: the challenged friend's event
+		Assert.Contains("Flurry CHALLENGED_FRIEND ", Game.Log); // the challenged friend's event
 		t.Click("ButtonNextCat");
 		t.Click("ButtonPreviousCat");
 		t.Click("ButtonPreviousCat");

@@ -1,4 +1,4 @@
-// Job 15: the second screen set (GUIController), reached as a player reaches it, and the purchase rules it rests on.
+// The second screen set (GUIController), reached as a player reaches it, and the purchase rules it rests on.
 using System.Linq;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 8 to 12: leaderboards, the shop with gold, gold for money, options, article links; then their rules.
+// Leaderboards, the shop with gold, gold for money, options, article links; then their rules.
 using System.IO;
 using System.Linq;
 using SimpleJSON;
@@ -57,7 +57,7 @@ public class ShopAndOptionsTests
 		Assert.Equal("Confirmation", Title(t));
 		Open(t, "ButtonAcceptBuy");
 		Assert.Equal((70, 13, 13), (user.Gold, user._NbrBonus, t.SavedUser()["bonus_count"].AsInt));
-		Assert.Contains("Flurry BUY_BONUS value=10", Game.Log); // job 14: the purchase's event
+		Assert.Contains("Flurry BUY_BONUS value=10", Game.Log); // the purchase's event
 		Open(t, "ButtonRetour", "ButtonAchatCat", "object00", "ButtonAcceptBuy");
 		Assert.Equal((20, 4, "Sport"), (user.Gold, t.SavedUser()["categories"]["owned"][0]["id"].AsInt, Texts(t, "labelName")));
 		Open(t, "object00");

@@ -1,4 +1,4 @@
-// Jobs 3, 4, 13, 14: the solo quiz, the joker, free tries, and the events and ad of these screens.
+// The solo quiz, the joker, free tries, and the events and ad of these screens.
 using System;
 using System.IO;
 using System.Linq;
@@ -56,7 +56,7 @@ public class SoloQuizTests
 		Assert.Equal((109, 4620, 4), (user["gold"].AsInt, user["score"].AsInt, user["user_try"].AsInt));
 		var stats = SimpleJSON.JSON.Parse(t.DataFile("Stats_" + user["id"].Value + ".txt"))["stats_solo"][0];
 		Assert.Equal((2, 4620, 9), (stats["cat_id"].AsInt, stats["score"].AsInt, stats["gold"].AsInt));
-		// job 14: the button presses, the quiz's end and the ad
+		// the button presses, the quiz's end and the ad
 		foreach (string e in new[] { "BUTTON_PRESS screen=SCREEN_MAINMENU,button=PLAY", "BUTTON_PRESS screen=SCREEN_PLAY,button=SOLO",
 			"BUTTON_PRESS screen=SCREEN_SOLO,button=CATEGORY (Géographie)", "QUIZ_ENDED category=Géographie,score=4620,mode=SOLO" })
 			Assert.Contains("Flurry " + e, Game.Log);

@@ -1,4 +1,4 @@
-// Jobs 1 and 2: start-up and the main menu's navigation.
+// Start-up and the main menu's navigation.
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
