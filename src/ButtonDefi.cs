@@ -1,6 +1,4 @@
 using UnityEngine;
-using System;
-using System.Collections.Generic;
 
 public class ButtonDefi : MonoBehaviour {
 
@@ -20,8 +18,6 @@ public class ButtonDefi : MonoBehaviour {
 	private UserManager userScript;
 	
 	public QuizController quizScript;
-
-	private static Dictionary<String,int> dl;
 
 
 	void OnEnable(){
